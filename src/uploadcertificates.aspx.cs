@@ -1,0 +1,17 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+public partial class Admissions_uploadcertificates : System.Web.UI.Page
+{
+    /// <summary>
+    /// The page has no server-side logic. All of its behaviour has to come from markup or client
+    /// script.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}
