@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeFile="schstudents.aspx.cs" Inherits="Admissions_schstudents" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="schstudents.aspx.cs" Inherits="Admissions_schstudents" %>
 <%@ Register Src="CourseBranchSemester.ascx" TagName="coursebranchsemester" TagPrefix="uc1" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">

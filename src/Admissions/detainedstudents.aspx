@@ -1,4 +1,4 @@
-	<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeFile="detainedstudents.aspx.cs" Inherits="Admissions_detainedstudents" Title="Untitled Page" %>
+	<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="detainedstudents.aspx.cs" Inherits="Admissions_detainedstudents" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 

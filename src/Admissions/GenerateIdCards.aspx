@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeFile="GenerateIdCards.aspx.cs" Inherits="Admissions_GenerateIdCards" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="GenerateIdCards.aspx.cs" Inherits="Admissions_GenerateIdCards" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
 

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeFile="stdtransfer.aspx.cs" Inherits="Admissions_stdtransfer" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="stdtransfer.aspx.cs" Inherits="Admissions_stdtransfer" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 

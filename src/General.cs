@@ -1,0 +1,103 @@
+using System;
+using System.Globalization;
+using System.Text;
+using System.Web;
+
+/// <summary>
+/// Shared helpers of the admissions pages: dates, report headings and utility buttons.
+/// </summary>
+public class General
+{
+    static readonly string[] DateFormats = { "d/M/yyyy", "d-M-yyyy", "d.M.yyyy", "d-MMM-yyyy", "d/M/yyyy h:mm:ss tt", "d/M/yyyy H:mm:ss", "yyyy-M-d", "yyyy-M-d H:mm:ss" };
+
+    static readonly string[] Units = { "", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten",
+        "Eleven", "Twelve", "Thirteen", "Fourteen", "Fifteen", "Sixteen", "Seventeen", "Eighteen", "Nineteen" };
+    static readonly string[] Tens = { "", "", "Twenty", "Thirty", "Forty", "Fifty", "Sixty", "Seventy", "Eighty", "Ninety" };
+    static readonly string[] Ordinals = { "", "First", "Second", "Third", "Fourth", "Fifth", "Sixth", "Seventh", "Eighth", "Ninth", "Tenth",
+        "Eleventh", "Twelfth", "Thirteenth", "Fourteenth", "Fifteenth", "Sixteenth", "Seventeenth", "Eighteenth", "Nineteenth", "Twentieth" };
+
+    /// <summary>Parses a date typed as dd/mm/yyyy (also with '-' or '.', or yyyy-mm-dd).</summary>
+    static bool TryParseDate(string date, out DateTime value)
+    {
+        return DateTime.TryParseExact((date ?? "").Trim(), DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out value);
+    }
+
+    /// <summary>Turns a date entered as dd/mm/yyyy into yyyy-MM-dd for the database; anything else comes back as it is.</summary>
+    public static string DateConversion(string date)
+    {
+        DateTime value;
+        return TryParseDate(date, out value) ? value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : date;
+    }
+
+    /// <summary>dd/MM/yyyy</summary>
+    public static string IndianDateFormat(DateTime date)
+    {
+        return date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>The time now in India (UTC+05:30).</summary>
+    public static DateTime ConvertUTCTimeToIndianTime()
+    {
+        return DateTime.UtcNow.AddMinutes(330);
+    }
+
+    /// <summary>The academic year now, starting in June: 2026-27.</summary>
+    public static string AcadamicYear
+    {
+        get
+        {
+            DateTime now = ConvertUTCTimeToIndianTime();
+            int start = now.Month >= 6 ? now.Year : now.Year - 1;
+            return start + "-" + ((start + 1) % 100).ToString("00");
+        }
+    }
+
+    static string NumberInWords(int n)
+    {
+        if (n < 20) return Units[n];
+        if (n < 100) return (Tens[n / 10] + " " + Units[n % 10]).Trim();
+        if (n < 1000) return (Units[n / 100] + " Hundred " + NumberInWords(n % 100)).Trim();
+        return (NumberInWords(n / 1000) + " Thousand " + NumberInWords(n % 1000)).Trim();
+    }
+
+    /// <summary>A date in words: "Fifteenth August Two Thousand Five".</summary>
+    public static string DateInWords(string date)
+    {
+        return DateInWords(date, false);
+    }
+
+    /// <summary>A date in words, in capitals when upperCase; an empty or unreadable date gives an empty string.</summary>
+    public static string DateInWords(string date, bool upperCase)
+    {
+        DateTime value;
+        if (!TryParseDate(date, out value) && !DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
+            return "";
+        string day = value.Day <= 20 ? Ordinals[value.Day] : Tens[value.Day / 10] + (value.Day % 10 == 0 ? "" : " " + Ordinals[value.Day % 10]);
+        if (value.Day == 30) day = "Thirtieth";
+        string words = day + " " + CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(value.Month) + " " + NumberInWords(value.Year);
+        return upperCase ? words.ToUpper() : words;
+    }
+
+    /// <summary>The heading of a report: the college's banner and the title.</summary>
+    public static string ReportHead(string title)
+    {
+        return "<div class='reportHead'><img src='../images/reporthead.png' alt=''/><div class='mainhead'>" + title + "</div></div>";
+    }
+
+    /// <summary>Print and cancel buttons under a report; they call the shared script.</summary>
+    public static string AppendUtilityButtons(bool allowPrint, string cancelScript)
+    {
+        StringBuilder sb = new StringBuilder("<div class='utilityButtons'>");
+        if (allowPrint)
+            sb.Append("<input type='button' class='buttonStyle' value='Print' onclick='PrintReport(this)'/> ");
+        if (!string.IsNullOrEmpty(cancelScript))
+            sb.Append("<input type='button' class='buttonStyle' value='Cancel' onclick=\"" + HttpUtility.HtmlAttributeEncode(cancelScript) + "\"/>");
+        return sb.Append("</div>").ToString();
+    }
+
+    /// <summary>The physical path of an image of the site.</summary>
+    public static string GetImagePath(string folder, string fileName)
+    {
+        return HttpContext.Current.Server.MapPath("~/" + folder + "/" + fileName);
+    }
+}

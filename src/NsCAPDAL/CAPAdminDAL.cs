@@ -1,0 +1,46 @@
+using System;
+using System.Data;
+
+namespace NsCAPDAL
+{
+    /// <summary>
+    /// The admissions data layer. Its members are split by area over the CAPAdminDAL.*.cs files.
+    /// </summary>
+    public partial class CAPAdminDAL : DALBase
+    {
+        #region Castes
+
+        /// <summary>The categories: castes with no parent.</summary>
+        public DataTable GetCastes()
+        {
+            return GetDataTable("select casteid as \"CasteId\", castename as \"CasteName\" from castes where parentid is null order by castename");
+        }
+
+        /// <summary>The castes of a category; 0 gives the categories.</summary>
+        public DataTable GetCastes(int parentId)
+        {
+            return GetDataTable("select casteid as \"CasteId\", castename as \"CasteName\", coalesce(parentid, 0) as \"ParentId\" from castes where coalesce(parentid, 0) = @p0 order by castename", parentId);
+        }
+
+        /// <summary>Adds a category (CasteId 0) or renames one.</summary>
+        public string InsertUpdateCaste(int CasteId, string CasteName)
+        {
+            return InsertUpdateCaste(CasteId, CasteName, 0);
+        }
+
+        /// <summary>Adds a caste of a category (CasteId 0) or renames one.</summary>
+        public string InsertUpdateCaste(int CasteId, string CasteName, int ParentId)
+        {
+            if (CasteId == 0)
+                return Execute("insert into castes (castename, parentid) values (@p0, nullif(@p1, 0))", CasteName.Trim(), ParentId);
+            return Execute("update castes set castename = @p0 where casteid = @p1", CasteName.Trim(), CasteId);
+        }
+
+        public string DeleteCaste(int CasteId)
+        {
+            return Execute("delete from castes where casteid = @p0", CasteId);
+        }
+
+        #endregion
+    }
+}

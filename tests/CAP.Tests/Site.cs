@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Npgsql;
+
+namespace CAP.Tests
+{
+    /// <summary>The running test site (started by ./test) and its database.</summary>
+    public static class Site
+    {
+        public static readonly string Url = Environment.GetEnvironmentVariable("CAP_TEST_URL") ?? "http://127.0.0.1:8090";
+
+        /// <summary>The connection string of src/web.config, pointed at the tests' database.</summary>
+        public static string ConnectionString
+        {
+            get
+            {
+                string root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!System.IO.File.Exists(System.IO.Path.Combine(root, "src", "web.config")))
+                    root = System.IO.Path.GetDirectoryName(root);
+                string cs = XDocument.Load(System.IO.Path.Combine(root, "src", "web.config")).Descendants("add")
+                    .First(e => (string)e.Attribute("name") == "CAP").Attribute("connectionString").Value;
+                return new NpgsqlConnectionStringBuilder(cs) { Database = Environment.GetEnvironmentVariable("CAP_DATABASE") ?? "cap_test" }.ConnectionString;
+            }
+        }
+
+        /// <summary>Runs SQL on the tests' database; values are @p0, @p1 ...; returns the first value.</summary>
+        public static object Sql(string sql, params object[] values)
+        {
+            using (var con = new NpgsqlConnection(ConnectionString))
+            {
+                con.Open();
+                var cmd = new NpgsqlCommand(sql, con);
+                for (int i = 0; i < values.Length; i++)
+                    cmd.Parameters.AddWithValue("p" + i, values[i]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>A browser session signed in through the sign-in stand-in (null: not signed in).</summary>
+        public static Browser SignIn(string user)
+        {
+            var browser = new Browser();
+            if (user != null)
+                browser.PostForm("/Login.aspx", new Dictionary<string, string> { { "txtUser", user }, { "btnSignIn", "Sign in" } });
+            return browser;
+        }
+    }
+
+    public class Browser
+    {
+        readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Site.Url) };
+
+        public string Get(string path)
+        {
+            return client.GetStringAsync(path).Result;
+        }
+
+        /// <summary>Posts a page's form back with its hidden fields and the given values.</summary>
+        public string PostForm(string path, Dictionary<string, string> values)
+        {
+            string html = Get(path);
+            var form = Regex.Matches(html, "<input[^>]*type=\"hidden\"[^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"")
+                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            foreach (var kv in values)
+                form[kv.Key] = kv.Value;
+            return client.PostAsync(path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Calls a page's Ajax method as its script does; returns the reply's value, or throws with its error.</summary>
+        public JToken Ajax(string type, string method, object args = null)
+        {
+            var body = new StringContent(JsonConvert.SerializeObject(args ?? new object()), Encoding.UTF8, "application/json");
+            var reply = JObject.Parse(client.PostAsync("/ajax/" + type + ",CAP.ashx?_method=" + method, body).Result.Content.ReadAsStringAsync().Result);
+            if (reply["error"].Type != JTokenType.Null)
+                throw new InvalidOperationException((string)reply["error"]);
+            return reply["value"];
+        }
+    }
+}
