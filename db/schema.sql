@@ -178,3 +178,9 @@ create table studentacademics (
     ginstitution varchar(150) not null default '', gtotalmarks int not null default 0,
     gobtained numeric(8, 2) not null default 0
 );
+
+-- Rejoin dates of students who come back after a detention (set on the rejoin date page).
+create table rejoindates (
+    studentid int primary key references students on delete cascade,
+    rejoindate date not null
+);

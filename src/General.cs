@@ -1,5 +1,7 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 
@@ -99,5 +101,21 @@ public class General
     public static string GetImagePath(string folder, string fileName)
     {
         return HttpContext.Current.Server.MapPath("~/" + folder + "/" + fileName);
+    }
+
+    /// <summary>The file name (without .jpg) of a student's photo under StudentPhotos: a hash of the roll number.</summary>
+    public string EncryptPhoto(string rollNo)
+    {
+        using (MD5 md5 = MD5.Create())
+            return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes((rollNo ?? "").Trim().ToUpper()))).Replace("-", "").ToLower();
+    }
+
+    /// <summary>The address of a student's photo: by roll number, else by student id, else the blank picture.</summary>
+    public string RetunStudentPhotoPath(string rollNo, string studentId)
+    {
+        foreach (string name in new string[] { EncryptPhoto(rollNo), studentId })
+            if (File.Exists(HttpContext.Current.Server.MapPath("~/StudentPhotos/" + name + ".jpg")))
+                return VirtualPathUtility.ToAbsolute("~/StudentPhotos/" + name + ".jpg");
+        return VirtualPathUtility.ToAbsolute("~/Images/imgna.gif");
     }
 }

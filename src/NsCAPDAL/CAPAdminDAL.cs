@@ -42,5 +42,28 @@ namespace NsCAPDAL
         }
 
         #endregion
+
+        #region Courses
+
+        /// <summary>Table 0: the courses (all of them, whatever the flag).</summary>
+        public DataTableCollection GetCourses(bool all)
+        {
+            return GetDataSet("select courseid as \"CourseId\", coursename as \"CourseName\", shortname as \"ShortName\", duration as \"Duration\" from courses order by courseid").Tables;
+        }
+
+        /// <summary>
+        /// The branches of a course, its semesters with the batch now studying each (two semesters a
+        /// year, the academic year starting in June), and the course itself.
+        /// </summary>
+        public DataSet GetBranches(int courseId)
+        {
+            return GetDataSet(
+                "select branchid as \"BranchId\", branchname as \"BranchName\", shortname as \"ShortName\", code as \"Code\" from branches where courseid = @p0 order by branchid;" +
+                "select semesterid as \"SemesterId\", semestername as \"SemesterName\", semesterno as \"SemesterNo\", " +
+                "extract(year from current_date - interval '5 months')::int - (semesterno - 1) / 2 as \"Batch\" from semesters where courseid = @p0 order by semesterno;" +
+                "select courseid as \"CourseId\", coursename as \"CourseName\", duration as \"Duration\" from courses where courseid = @p0", courseId);
+        }
+
+        #endregion
     }
 }

@@ -40,12 +40,13 @@ namespace NsCAPDAL
                 con.Open();
                 using (NpgsqlDataReader reader = Command(con, sql, values).ExecuteReader())
                 {
-                    do
+                    // DataTable.Load moves on to the next result itself, and closes the reader after the last.
+                    while (!reader.IsClosed)
                     {
                         DataTable dt = new DataTable("Table" + (ds.Tables.Count == 0 ? "" : ds.Tables.Count.ToString()));
                         dt.Load(reader);
                         ds.Tables.Add(dt);
-                    } while (!reader.IsClosed && reader.NextResult());
+                    }
                 }
             }
             return ds;
