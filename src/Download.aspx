@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeBehind="Download.aspx.cs" Inherits="Download" EnableViewState="false" %>
