@@ -44,6 +44,24 @@ namespace CAP.Tests
             }
         }
 
+        /// <summary>
+        /// Adds an admitted student (personal data, class and roll number, empty parents and address
+        /// rows) straight into the tests' database; other columns can be set with Sql. Returns the id.
+        /// </summary>
+        public static int AddStudent(string rollNo, string name, int courseId = 1, int branchId = 1, int semesterId = 1,
+            int batch = 2026, string gender = "M", int categoryId = 2, int casteId = 5, int seatTypeId = 1)
+        {
+            int id = (int)Sql("insert into students (admissionno, studentname, gender, dob, doa, categoryid, casteid, category, caste, seattypeid, joinedbatch) " +
+                "select @p0, @p1, @p2, date '2005-06-15', date '2026-08-01', @p3, @p4, c.castename, s.castename, @p5, @p6 " +
+                "from castes c, castes s where c.casteid = @p3 and s.casteid = @p4 returning studentid",
+                rollNo, name, gender, categoryId, casteId, seatTypeId, batch);
+            Sql("insert into tblrollnumbers (studentid, rollno, courseid, branchid, semesterid, batch) values (@p0, @p1, @p2, @p3, @p4, @p5);" +
+                "insert into studentparents (studentid, fathername) values (@p0, 'FATHER OF ' || @p1);" +
+                "insert into studentaddresses (studentid) values (@p0)",
+                id, rollNo, courseId, branchId, semesterId, batch);
+            return id;
+        }
+
         /// <summary>A browser session signed in through the sign-in stand-in (null: not signed in).</summary>
         public static Browser SignIn(string user)
         {
