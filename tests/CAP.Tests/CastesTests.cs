@@ -23,6 +23,15 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void AjaxCallsWithBadArgumentsOrUnknownMethodsAnswerAnError()
+        {
+            var b = Site.SignIn("1");
+            Assert.Throws<System.InvalidOperationException>(() => b.Ajax(Page, "FillCatses", new { ParentId = "two" }));
+            Assert.Throws<System.InvalidOperationException>(() => b.Ajax(Page, "NoSuchMethod"));
+            Assert.Contains("BC-A", (string)b.Ajax(Page, "FillCatses", new { ParentId = "2" }));
+        }
+
+        [Fact]
         public void AddRenameAndDeleteCategoriesAndCastes()
         {
             var b = Site.SignIn("1");
