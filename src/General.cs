@@ -86,14 +86,13 @@ public class General
         return "<div class='reportHead'><img src='../images/reporthead.png' alt=''/><div class='mainhead'>" + title + "</div></div>";
     }
 
-    /// <summary>Print and cancel buttons under a report; they call the shared script.</summary>
+    /// <summary>Print and cancel buttons under a report; they call the shared script (an empty cancel script: CancelReport).</summary>
     public static string AppendUtilityButtons(bool allowPrint, string cancelScript)
     {
         StringBuilder sb = new StringBuilder("<div class='utilityButtons'>");
         if (allowPrint)
             sb.Append("<input type='button' class='buttonStyle' value='Print' onclick='PrintReport(this)'/> ");
-        if (!string.IsNullOrEmpty(cancelScript))
-            sb.Append("<input type='button' class='buttonStyle' value='Cancel' onclick=\"" + HttpUtility.HtmlAttributeEncode(cancelScript) + "\"/>");
+        sb.Append("<input type='button' class='buttonStyle' value='Cancel' onclick=\"" + HttpUtility.HtmlAttributeEncode(string.IsNullOrEmpty(cancelScript) ? "CancelReport(this)" : cancelScript) + "\"/>");
         return sb.Append("</div>").ToString();
     }
 

@@ -24,3 +24,9 @@ function AjaxValue(res)
     }
     return res.value;
 }
+
+// Cancel button of a report that names no script of its own: clears what holds the report.
+function CancelReport(button)
+{
+    $(button).closest(':has(#tblReport)').html('');
+}
