@@ -15,7 +15,7 @@ using NsCommonWeb;
 using WebChart;
 // Type : ASP.NET C# Web Page
 // Purpose : Code behind of Student Report
-public class Admissions_AdmissionsReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     CAPAdminDAL dalReport = null;
     // Declarations

@@ -9,14 +9,18 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using Ajax;
 using NsCAPDAL;
+using NsCommonWeb;
 
 public partial class Admissions_schstudents : System.Web.UI.Page
 {
+    protected CourseBranchSemester CourseBranchSemester1;
+    protected DropDownList ddlCategory;
     CAPAdminDAL objDal;
 
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Admissions_schstudents));
+        CourseBranchSemester1.BindCourses();
         if (!Page.IsPostBack)
         {
             objDal = new CAPAdminDAL();
