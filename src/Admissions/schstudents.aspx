@@ -21,6 +21,36 @@
         
     }
 
+    function _text(e) { return e.options[e.selectedIndex].text; }
+
+    // The castes of the chosen category.
+    function _fillCastes()
+    {
+        var category = document.getElementById('ctl00_CapPlaceHolder_ddlCategory'), span = document.getElementById('spnCaste');
+        span.innerHTML = '';
+        if (category.value != '0')
+            Admissions_schstudents.FillCastes(parseInt(category.value, 10), function (res) { span.innerHTML = AjaxValue(res) || ''; });
+    }
+
+    function _onShowClick()
+    {
+        var id = 'ctl00_CapPlaceHolder_CourseBranchSemester1_', course = document.getElementById(id + 'ddlCourse'), branch = document.getElementById(id + 'ddlBranch'),
+            semester = document.getElementById(id + 'ddlSemester'), caste = document.getElementById('ddlCaste');
+        if (course.value == '0' || semester.value == '0')
+        {
+            alert('Please select the course and the semester');
+            return;
+        }
+        Admissions_schstudents.ShowScholarshipStudents(parseInt(course.value, 10), parseInt(branch.value, 10), parseInt(semester.value, 10), _text(course),
+            branch.value == '0' ? '' : _text(branch), _text(semester), _text(document.getElementById('ctl00_CapPlaceHolder_ddlCategory')),
+            caste ? parseInt(caste.value, 10) : 0, true, function (res)
+        {
+            var html = AjaxValue(res);
+            if (html != null)
+                divStudents.innerHTML = html;
+        });
+    }
+
     </script>
 
     <center>
@@ -28,7 +58,8 @@
       <tr>
         <td class="reportHeading1" align="right">Category</td>
         <td>:
-            <asp:DropDownList ID="ddlCategory" runat="server"></asp:DropDownList></td>
+            <asp:DropDownList ID="ddlCategory" runat="server"></asp:DropDownList>
+            &nbsp;<span class="reportHeading1">Caste</span> : <span id="spnCaste"></span></td>
       </tr>
       <tr>
           <td colspan="2">
@@ -36,6 +67,7 @@
                   <uc1:coursebranchsemester id="CourseBranchSemester1" runat="server"></uc1:coursebranchsemester>
           </td>
       </tr>
+      <tr><td colspan="2" align="center"><input type="button" class="buttonStyle" value="Show" onclick="_onShowClick()" /></td></tr>
       <tr><td colspan="2"><div id="divStudents"></div></td></tr>
     </table>
     </center>
