@@ -184,3 +184,12 @@ create table rejoindates (
     studentid int primary key references students on delete cascade,
     rejoindate date not null
 );
+
+-- Transfers and certificates
+-- A student who leaves: T transfer certificate, S short termed, P promoted.
+create table studenttransfers (
+    studentid int primary key references students on delete cascade,
+    transfertype char(1) not null,
+    dot date not null,
+    remarks varchar(100) not null default ''
+);

@@ -19,6 +19,38 @@
           
            _transfertype.options.selectedIndex=0;
         }
+
+        // The page has no method that gives a student's details: SaveTransfer checks the roll number.
+        function GetStudentDetails()
+        {
+        }
+
+        function RestDiv()
+        {
+           document.getElementById('div_StudentDetails').innerHTML = '';
+           document.getElementById('div_OtherDetails').innerHTML = '';
+        }
+
+        function Save_Transfer()
+        {
+           var rollNo = document.getElementById('txtRollNo').value, date = document.getElementById('txtDate').value;
+           if (rollNo == '' || date == '')
+           {
+              alert('Please enter the roll number and the transfer date');
+              return;
+           }
+           if (!Check_Date('txtDate'))
+              return;
+           var msg = AjaxValue(Admissions_stdtransfer.SaveTransfer(rollNo, document.getElementById('txtRemarks').value.toUpperCase(), date, _transfertype.value));
+           if (msg == '')
+           {
+              document.getElementById('div_OtherDetails').innerText = 'Transfer of ' + rollNo + ' saved';
+              document.getElementById('txtRollNo').value = document.getElementById('txtDate').value = document.getElementById('txtRemarks').value = '';
+              document.getElementById('txtRollNo').focus();
+           }
+           else if (msg != null)
+              alert(msg);
+        }
    
    </script>
    <center>
