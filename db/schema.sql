@@ -193,3 +193,29 @@ create table studenttransfers (
     dot date not null,
     remarks varchar(100) not null default ''
 );
+-- Certificates a student hands in (type S), and those of each student: O original, Z xerox, S scan.
+create table certificates (
+    cid serial primary key,
+    cname varchar(100) not null,
+    certificatetype char(1) not null default 'S',
+    active boolean not null default true
+);
+create table studentcertificates (
+    studentid int not null references students on delete cascade,
+    cid int not null references certificates,
+    originalzerox char(1) not null,
+    dos timestamp,
+    hallticketno varchar(20) not null default '-',
+    filefullname varchar(200),                 -- scanned file under scannedfiles/
+    primary key (studentid, cid)
+);
+-- Originals received (R) and returned (T); the last one is the present status.
+create table certificatetransactions (
+    serialno serial primary key,
+    studentid int not null references students on delete cascade,
+    cid int not null references certificates,
+    transtype char(1) not null,
+    dot timestamp not null
+);
+create view certificatestatus as
+    select distinct on (studentid, cid) studentid, cid, transtype from certificatetransactions order by studentid, cid, serialno desc;

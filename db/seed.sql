@@ -37,3 +37,8 @@ insert into hostelrooms (hostelid, roomno) values (1, 'B101'), (1, 'B102'), (2, 
 
 insert into screens (screenid, screenname, linkpage) values (1, 'New Admission', 'newadmission.aspx');
 select setval('screens_screenid_seq', 100);
+
+insert into certificates (cid, cname) values
+    (1, 'SSC Marks Memo'), (2, 'Intermediate Marks Memo'), (3, 'Transfer Certificate'), (4, 'Study Certificates'),
+    (5, 'EAMCET Rank Card'), (6, 'EAMCET Hall Ticket'), (7, 'Caste Certificate'), (8, 'Income Certificate');
+select setval('certificates_cid_seq', 100);

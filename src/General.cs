@@ -118,4 +118,10 @@ public class General
                 return VirtualPathUtility.ToAbsolute("~/StudentPhotos/" + name + ".jpg");
         return VirtualPathUtility.ToAbsolute("~/Images/imgna.gif");
     }
+
+    /// <summary>Whether a file of that name is in a folder of the site (scanned certificates: scannedfiles).</summary>
+    public bool CheckFileExisting(string folder, string fileName)
+    {
+        return fileName != "" && File.Exists(HttpContext.Current.Server.MapPath("~/" + folder + "/" + fileName));
+    }
 }

@@ -1,0 +1,4 @@
+public partial class Admissions_checklist
+{
+    protected NsCommonWeb.CourseBranchSemester CourseBranchSemester1;
+}
