@@ -184,3 +184,13 @@ create table rejoindates (
     studentid int primary key references students on delete cascade,
     rejoindate date not null
 );
+
+-- Roll numbers and sections
+-- The number of sections of a branch for each batch (Section 1 is there without a row).
+create table branchsections (
+    courseid int not null references courses,
+    branchid int not null references branches,
+    batch int not null,
+    noofsections int not null default 1,
+    primary key (courseid, branchid, batch)
+);

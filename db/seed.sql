@@ -37,3 +37,7 @@ insert into hostelrooms (hostelid, roomno) values (1, 'B101'), (1, 'B102'), (2, 
 
 insert into screens (screenid, screenname, linkpage) values (1, 'New Admission', 'newadmission.aspx');
 select setval('screens_screenid_seq', 100);
+
+-- Roll numbers and sections: three sections for the B.Tech CSE batches of this year and the four before.
+insert into branchsections (courseid, branchid, batch, noofsections)
+    select 1, 1, b, 3 from generate_series(extract(year from current_date)::int - 4, extract(year from current_date)::int) b;

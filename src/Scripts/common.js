@@ -24,3 +24,28 @@ function AjaxValue(res)
     }
     return res.value;
 }
+
+// Header check box of a table's column: ticks or clears the check boxes of that column in the other rows.
+function OnClickHeaderCheckBox(tableId, column, header)
+{
+    var rows = document.getElementById(tableId).rows;
+    for (var i = 1; i < rows.length; i++)
+    {
+        var box = rows[i].cells.length > column ? rows[i].cells[column].getElementsByTagName('input')[0] : null;
+        if (box && box.type == 'checkbox')
+            box.checked = header.checked;
+    }
+}
+
+// A row's check box: the header box is ticked when every row's box is.
+function OnClickRowCheckBox(tableId, column)
+{
+    var rows = document.getElementById(tableId).rows, all = true;
+    for (var i = 1; i < rows.length; i++)
+    {
+        var box = rows[i].cells.length > column ? rows[i].cells[column].getElementsByTagName('input')[0] : null;
+        if (box && box.type == 'checkbox' && !box.checked)
+            all = false;
+    }
+    rows[0].cells[column].getElementsByTagName('input')[0].checked = all;
+}
