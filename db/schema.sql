@@ -194,3 +194,20 @@ create table branchsections (
     noofsections int not null default 1,
     primary key (courseid, branchid, batch)
 );
+
+-- Detained students
+-- A detention: the student, the semester and batch detained in and the reason (A attendance,
+-- C credits, B both); promoting records the semester promoted to, the join date and the user.
+create table detentions (
+    detentionid serial primary key,
+    studentid int not null references students on delete cascade,
+    semesterid int not null references semesters,
+    batch int not null,
+    detainedby char(1) not null,
+    detainedon date not null default current_date,
+    promoted boolean not null default false,
+    promotedto int references semesters,
+    joindate date,
+    promotedby int
+);
+create unique index detentions_open on detentions (studentid) where not promoted;

@@ -15,7 +15,7 @@
         <td class="reportHeading1" align="right">Course</td>
         <td>:
         <!--Ajax: includes("admissions/graduatestudents.js") -->
-        <script type="text/javascript" src="../admissions/graduatestudents.js"></script>
+        <script type="text/javascript" src="../Admissions/graduatestudents.js"></script>
             <asp:DropDownList ID="ddlCourse" runat="server"></asp:DropDownList></td></tr>
 <tr><td><div id="divStudents"></div></td></tr>
 </table>
