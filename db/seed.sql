@@ -42,3 +42,7 @@ insert into certificates (cid, cname) values
     (1, 'SSC Marks Memo'), (2, 'Intermediate Marks Memo'), (3, 'Transfer Certificate'), (4, 'Study Certificates'),
     (5, 'EAMCET Rank Card'), (6, 'EAMCET Hall Ticket'), (7, 'Caste Certificate'), (8, 'Income Certificate');
 select setval('certificates_cid_seq', 100);
+
+-- Roll numbers and sections: three sections for the B.Tech CSE batches of this year and the four before.
+insert into branchsections (courseid, branchid, batch, noofsections)
+    select 1, 1, b, 3 from generate_series(extract(year from current_date)::int - 4, extract(year from current_date)::int) b;

@@ -61,14 +61,6 @@ namespace NsCAPDAL
             return dt.Rows.Cast<DataRow>().Select(r => r[name] == DBNull.Value ? default(T) : (T)Convert.ChangeType(r[name], typeof(T))).ToArray();
         }
 
-        /// <summary>The students of a class (a section, or all of them for 0).</summary>
-        public DataTable GetParentsAddress(int branchId, int semesterId, int sectionId)
-        {
-            return GetDataTable("select r.studentid as \"StudentId\", r.rollno as \"RollNo\", s.studentname as \"StudentName\" " +
-                "from tblrollnumbers r join students s using (studentid) where r.branchid = @p0 and r.semesterid = @p1 and (@p2 = 0 or r.sectionid = @p2) order by r.rollno",
-                branchId, semesterId, sectionId);
-        }
-
         /// <summary>
         /// Table 0: the students of a batch in a semester (of one branch, or of all for 0); table 1:
         /// their certificates with the last transaction (R received, T returned).
