@@ -838,12 +838,12 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
             Document document = new Document(new Rectangle(1190.16f, 841.68f), 5, 5, 65, 5);
             // MapPath resolves the virtual folder to a physical path on the server. The PDF is
             // written there so the client can fetch it by the returned name.
-            String virPath = HttpContext.Current.Server.MapPath("~\\TempPhotos");
+            String virPath = HttpContext.Current.Server.MapPath("~/TempPhotos");
             String path = virPath + "\\" + filename;
-            iTextSharp.text.Font NORMAL = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 8, iTextSharp.text.Font.NORMAL, BaseColor.BLACK);
-            iTextSharp.text.Font BOLD = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
-            iTextSharp.text.Font BOLDULHEAD = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 8, iTextSharp.text.Font.BOLD, BaseColor.BLUE);
-            iTextSharp.text.Font BOLDULHEADREPORT = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 10, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font NORMAL = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 8, iTextSharp.text.Font.NORMAL, BaseColor.Black);
+            iTextSharp.text.Font BOLD = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
+            iTextSharp.text.Font BOLDULHEAD = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 8, iTextSharp.text.Font.BOLD, BaseColor.Blue);
+            iTextSharp.text.Font BOLDULHEADREPORT = iTextSharp.text.FontFactory.GetFont("Helvetica Neue", 10, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
             try
             {
@@ -1242,7 +1242,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                                     // Image.GetInstance throws if the photo cannot be loaded. The
                                     // exception ends the whole export in the catch below, so no
                                     // PDF is written for any branch.
-                                    iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(filePath);
+                                    iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath(filePath));
                                     img.ScaleAbsolute(40f, 40f);
                                     cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     cell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
@@ -1277,11 +1277,11 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                         }
                     }
                 }
-                // On success the caller gets the bare file name, and it is also stored in the
-                // session under "receiptno". On failure it gets the exception message instead, so
-                // the caller has to tell the two apart by content.
+                // On success the caller gets the bare file name, and the file's path is stored in
+                // the session under "filename" for the download page. On failure it gets the
+                // exception message instead, so the caller has to tell the two apart by content.
                 tempstring = filename;
-                HttpContext.Current.Session["receiptno"] = filename;
+                HttpContext.Current.Session["filename"] = path;
             }
             catch (Exception dex)
             {
