@@ -1,0 +1,4 @@
+public partial class Admissions_admissionregister
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlCourse;
+}
