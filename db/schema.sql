@@ -184,3 +184,34 @@ create table rejoindates (
     studentid int primary key references students on delete cascade,
     rejoindate date not null
 );
+
+-- ID cards: the college, bus routes with their halts and the students who take them, employees.
+create table colleges (
+    collegeid serial primary key,
+    collegename varchar(150) not null,
+    address varchar(300) not null default ''
+);
+create table routes (
+    routeid serial primary key,
+    routeno varchar(20) not null
+);
+create table halts (
+    haltid serial primary key,
+    routeid int not null references routes,
+    halt varchar(100) not null
+);
+create table studenttransport (
+    studentid int primary key references students on delete cascade,
+    haltid int not null references halts
+);
+create table employees (
+    employeeid serial primary key,
+    employeecode varchar(20) not null unique,
+    employeename varchar(150) not null,
+    designation varchar(100) not null default '',
+    branchid int references branches,
+    dob date,
+    cellphone varchar(20) not null default '',
+    bloodgroup varchar(10) not null default '',
+    joinedyear int
+);

@@ -37,3 +37,13 @@ insert into hostelrooms (hostelid, roomno) values (1, 'B101'), (1, 'B102'), (2, 
 
 insert into screens (screenid, screenname, linkpage) values (1, 'New Admission', 'newadmission.aspx');
 select setval('screens_screenid_seq', 100);
+
+-- ID cards
+insert into colleges (collegename, address) values ('College of Engineering', 'Guntur');
+insert into routes (routeid, routeno) values (1, 'R1'), (2, 'R2');
+select setval('routes_routeid_seq', 100);
+insert into halts (haltid, routeid, halt) values (1, 1, 'Tenali'), (2, 1, 'Mangalagiri'), (3, 2, 'Gannavaram');
+select setval('halts_haltid_seq', 100);
+insert into employees (employeecode, employeename, designation, branchid, dob, cellphone, bloodgroup, joinedyear) values
+    ('E001', 'K. RAMESH', 'Professor', 1, '1975-04-10', '9848000001', 'B+', 2005),
+    ('E002', 'P. LAKSHMI', 'Assistant Professor', 2, '1985-09-21', '9848000002', 'O+', 2012);

@@ -118,4 +118,24 @@ public class General
                 return VirtualPathUtility.ToAbsolute("~/StudentPhotos/" + name + ".jpg");
         return VirtualPathUtility.ToAbsolute("~/Images/imgna.gif");
     }
+
+    /// <summary>The file of a student's photo for a PDF: by roll number, else by student id, else the blank picture.</summary>
+    public string RetunStudentPhotoPathPDF(string rollNo, string studentId)
+    {
+        return PhotoFile("StudentPhotos", EncryptPhoto(rollNo), studentId);
+    }
+
+    /// <summary>The file of an employee's photo for a PDF (EmployeePhotos/code.jpg or id.jpg), else the blank picture.</summary>
+    public string RetunEmployeePhotoPathPDF(string employeeCode, string employeeId)
+    {
+        return PhotoFile("EmployeePhotos", employeeCode, employeeId);
+    }
+
+    static string PhotoFile(string folder, params string[] names)
+    {
+        foreach (string name in names)
+            if (File.Exists(HttpContext.Current.Server.MapPath("~/" + folder + "/" + name + ".jpg")))
+                return HttpContext.Current.Server.MapPath("~/" + folder + "/" + name + ".jpg");
+        return HttpContext.Current.Server.MapPath("~/Images/imgna.gif");
+    }
 }
