@@ -7,12 +7,15 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Drawing;
 using System.Drawing.Imaging;
+using NsCAPDAL;
+using NsCapComponent.Barcode;
 
 public partial class Admissions_barcode : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
- 
+        if (Request["code"] != null)
+        {
         string code = Request["code"].ToString();
         int width= code.Length*15;
         if (width < 150)
@@ -32,4 +35,22 @@ public partial class Admissions_barcode : System.Web.UI.Page
         Response.ContentType = "image/jpeg";
         objBitmap.Save(Response.OutputStream, ImageFormat.Jpeg);
         }
+        else
+        {
+        CAPAdminDAL objDAL = new CAPAdminDAL();
+
+        string encQuote = objDAL.EncryptString("A5N4V8K2D1");
+
+
+        Barcode objBarcode = new Barcode();
+        objBarcode.IncludeLabel = true;
+
+        // The encrypted constant is followed by the current time, for example 050312093015 at
+        // 09:30:15 on 5 March 2012. The hh pattern is a 12-hour clock, so morning and evening
+        // times give the same digits.
+        System.Drawing.Image img = objBarcode.Encode(BarcodeType.CODE128B, encQuote + CAPAdminDAL.dateNow.ToString("ddMMyyhhmmss"));
+        // The file is written to a fixed path and overwritten on every page load.
+        img.Save(Server.MapPath("~/images/generate.Jpeg"),System.Drawing.Imaging.ImageFormat.Jpeg);
+        }
+    }
 }
