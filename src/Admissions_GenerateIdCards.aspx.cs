@@ -62,6 +62,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
             ddlRoute.Attributes.Add("onchange", "fillHalts(this)");
            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
             body.Attributes.Add("onload", "RollNumbersOnLoad()");
+            body.Attributes.Add("onscroll", "_onBodyScroll()");
         }
     }
 
@@ -119,7 +120,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
             {
                 if (Numbers.Length == 0)
                 {
-                    dt = objStoresDAL.GetTransportSubscribedStudents(CourseId, BranchId, SemesterId, routeId, hostelId);
+                    dt = objStoresDAL.GetTransportSubscribedStudents(CourseId, BranchId, SemesterId, routeId, haltId);
                 }
                 else
                 {
@@ -443,13 +444,13 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
     {
         string Message = string.Empty;
         Document document = new Document(new Rectangle(762, 484.5f), 0, 0, 0, 0);
-        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.BLACK);
-        Font font2 = FontFactory.GetFont("Times-Roman", 28, Font.BOLD, BaseColor.MAGENTA);
-        Font font3 = FontFactory.GetFont("Times-Roman", 30, Font.BOLD, BaseColor.RED);
-        Font font4 = FontFactory.GetFont("Arial", 24, Font.BOLD, BaseColor.BLUE);
-        Font font5 = FontFactory.GetFont("Times-Roman", 22, Font.BOLD, BaseColor.RED);
-        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.BLACK);
-        string DestinationPath = Server.MapPath("~\\TempPhotos\\");
+        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.Black);
+        Font font2 = FontFactory.GetFont("Times-Roman", 28, Font.BOLD, BaseColor.Magenta);
+        Font font3 = FontFactory.GetFont("Times-Roman", 30, Font.BOLD, BaseColor.Red);
+        Font font4 = FontFactory.GetFont("Arial", 24, Font.BOLD, BaseColor.Blue);
+        Font font5 = FontFactory.GetFont("Times-Roman", 22, Font.BOLD, BaseColor.Red);
+        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.Black);
+        string DestinationPath = Server.MapPath("~/TempPhotos/");
         string FilePath = DestinationPath + "\\idcardengg.pdf";
 
         using (FileStream stream = new FileStream(FilePath, FileMode.Create))
@@ -613,7 +614,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                     CreatedPath = objPath.RetunStudentPhotoPathPDF(dr["rollno"].ToString(), dr["studentid"].ToString());
                     GIF = Image.GetInstance(CreatedPath);
                     GIF.ScaleAbsolute(163.5f, 222);
-                    celll = new PdfPCell(GIF);
+                    celll = new PdfPCell(GIF, true);
                     celll.Rowspan = 6;
                     celll.Border = 0;
                     celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
@@ -626,7 +627,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                         cell = new PdfPCell(new Phrase(string.Empty, font1));
                         cell.Border = 0;
                         tblIDCard.AddCell(cell);
-                        string ImagePath = General.GetImagePath("images/studentidcard", "transport_icon.jpg");
+                        string ImagePath = General.GetImagePath("images/StudentIdCard", "transport_icon.jpg");
                         GIF = Image.GetInstance(ImagePath);
                         cell = new PdfPCell(GIF);
                         cell.Border = 0;
@@ -645,7 +646,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                         tblIDCard.AddCell(cell);
                         if (dr["hostelname"].ToString() != string.Empty)
                         {
-                            string ImagePath = General.GetImagePath("images/studentidcard", "hostel_icon.jpg");
+                            string ImagePath = General.GetImagePath("images/StudentIdCard", "hostel_icon.jpg");
                             GIF = Image.GetInstance(ImagePath);
                             cell = new PdfPCell(GIF);
 
@@ -682,8 +683,8 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
 
                     code128.Code = dr["rollno"].ToString();
                     code128.Font = null;
-                    Bitmap bm = new Bitmap(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White));
-                    bm.Save(DestinationPath + "\\" + dr["rollno"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
+                    Bitmap bm = new Bitmap(new MemoryStream(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White).Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray()));
+                    bm.Save(DestinationPath + dr["rollno"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
                     GIF = Image.GetInstance(DestinationPath + "\\" + dr["rollno"].ToString() + ".gif");
                     GIF.ScalePercent(300);
                     PdfPTable tblBarcode = new PdfPTable(1);
@@ -738,18 +739,19 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         string Message = string.Empty;
         Document document = new Document(new Rectangle(762, 484.5f), 0, 0, 0, 0);
         FontFactory.RegisterDirectories();
-        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.BLACK);
-        Font font2 = FontFactory.GetFont("Times-Roman", 28, Font.BOLD, BaseColor.MAGENTA);
-        Font font3 = FontFactory.GetFont("Times-Roman", 30, Font.BOLD, BaseColor.RED);
-        Font font4 = FontFactory.GetFont("Arial", 24, Font.BOLD, BaseColor.BLUE);
-        Font font5 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.RED);
-        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.BLACK);
-        Font font7 = FontFactory.GetFont("Times-Roman", 18, Font.BOLD, BaseColor.BLACK);
+        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.Black);
+        Font font2 = FontFactory.GetFont("Times-Roman", 28, Font.BOLD, BaseColor.Magenta);
+        Font font3 = FontFactory.GetFont("Times-Roman", 30, Font.BOLD, BaseColor.Red);
+        Font font4 = FontFactory.GetFont("Arial", 24, Font.BOLD, BaseColor.Blue);
+        Font font5 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.Red);
+        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.Black);
+        Font font7 = FontFactory.GetFont("Times-Roman", 18, Font.BOLD, BaseColor.Black);
 
-        string DestinationPath = Server.MapPath("~\\TempPhotos\\");
+        string DestinationPath = Server.MapPath("~/TempPhotos/");
         string FilePath = DestinationPath + "\\transportcard.pdf";
 
-        PdfWriter PDFWriter = PdfWriter.GetInstance(document, new FileStream(FilePath, FileMode.Create));
+        FileStream stream = new FileStream(FilePath, FileMode.Create);
+        PdfWriter PDFWriter = PdfWriter.GetInstance(document, stream);
         document.Open();
         PdfContentByte cb = PDFWriter.DirectContent;
 
@@ -882,9 +884,9 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 iTextSharp.text.pdf.Barcode128 code128 = new Barcode128();
                 code128.CodeType = Barcode.CODE128;
                 code128.Code = dr["rollno"].ToString();
-                Bitmap bm = new Bitmap(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White));
+                Bitmap bm = new Bitmap(new MemoryStream(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White).Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray()));
 
-                bm.Save(DestinationPath + "\\" + dr["rollno"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
+                bm.Save(DestinationPath + dr["rollno"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
                 GIF = Image.GetInstance(DestinationPath + "\\" + dr["rollno"].ToString() + ".gif");
                 GIF.ScalePercent(300);
                 PdfPTable tblBarcode = new PdfPTable(new float[] { 500, 262 });
@@ -912,6 +914,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         finally
         {
             document.Close();
+            stream.Close();
             if (Message == string.Empty)
             {
                 Message = "success";
@@ -926,18 +929,19 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         string Message = string.Empty;
         Document document = new Document(new Rectangle(762, 484.5f), 0, 0, 0, 0);
         FontFactory.RegisterDirectories();
-        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.BLACK);
-        Font font2 = FontFactory.GetFont("Times-Roman", 28, Font.BOLD, BaseColor.MAGENTA);
-        Font font3 = FontFactory.GetFont("Times-Roman", 30, Font.BOLD, BaseColor.RED);
-        Font font4 = FontFactory.GetFont("Arial", 24, Font.BOLD, BaseColor.BLUE);
-        Font font5 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.RED);
-        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.BLACK);
-        Font font7 = FontFactory.GetFont("Times-Roman", 18, Font.BOLD, BaseColor.BLACK);
+        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.Black);
+        Font font2 = FontFactory.GetFont("Times-Roman", 28, Font.BOLD, BaseColor.Magenta);
+        Font font3 = FontFactory.GetFont("Times-Roman", 30, Font.BOLD, BaseColor.Red);
+        Font font4 = FontFactory.GetFont("Arial", 24, Font.BOLD, BaseColor.Blue);
+        Font font5 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.Red);
+        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.Black);
+        Font font7 = FontFactory.GetFont("Times-Roman", 18, Font.BOLD, BaseColor.Black);
 
-        string DestinationPath = Server.MapPath("~\\TempPhotos\\");
+        string DestinationPath = Server.MapPath("~/TempPhotos/");
         string FilePath = DestinationPath + "\\hostelcard.pdf";
 
-        PdfWriter PDFWriter = PdfWriter.GetInstance(document, new FileStream(FilePath, FileMode.Create));
+        FileStream stream = new FileStream(FilePath, FileMode.Create);
+        PdfWriter PDFWriter = PdfWriter.GetInstance(document, stream);
         document.Open();
         PdfContentByte cb = PDFWriter.DirectContent;
 
@@ -1070,9 +1074,9 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 iTextSharp.text.pdf.Barcode128 code128 = new Barcode128();
                 code128.CodeType = Barcode.CODE128;
                 code128.Code = dr["rollno"].ToString();
-                Bitmap bm = new Bitmap(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White));
+                Bitmap bm = new Bitmap(new MemoryStream(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White).Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray()));
 
-                bm.Save(DestinationPath + "\\" + dr["rollno"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
+                bm.Save(DestinationPath + dr["rollno"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
                 GIF = Image.GetInstance(DestinationPath + "\\" + dr["rollno"].ToString() + ".gif");
                 GIF.ScalePercent(300);
                 PdfPTable tblBarcode = new PdfPTable(new float[] { 500, 262 });
@@ -1100,6 +1104,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         finally
         {
             document.Close();
+            stream.Close();
             if (Message == string.Empty)
             {
                 Message = "success";
@@ -1114,14 +1119,14 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         string str = string.Empty;
         Document document = new Document(new Rectangle(478.5f, 760), 0, 0, 0, 0);
         FontFactory.RegisterDirectories();
-        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.BLACK);
-        Font font2 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.BLACK);
-        Font font3 = FontFactory.GetFont("Arial", 28, Font.BOLD, BaseColor.BLUE);
-        Font font4 = FontFactory.GetFont("Arial", 26, Font.BOLD, BaseColor.RED);
-        Font font5 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.RED);
-        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.BLACK);
-        Font font7 = FontFactory.GetFont("Arial", 26, Font.BOLD, BaseColor.BLACK);
-        string DestinationPath = Server.MapPath("~\\TempPhotos\\");
+        Font font1 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.Black);
+        Font font2 = FontFactory.GetFont("Times-Roman", 24, Font.BOLD, BaseColor.Black);
+        Font font3 = FontFactory.GetFont("Arial", 28, Font.BOLD, BaseColor.Blue);
+        Font font4 = FontFactory.GetFont("Arial", 26, Font.BOLD, BaseColor.Red);
+        Font font5 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.Red);
+        Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.Black);
+        Font font7 = FontFactory.GetFont("Arial", 26, Font.BOLD, BaseColor.Black);
+        string DestinationPath = Server.MapPath("~/TempPhotos/");
         string FilePath = DestinationPath + "\\idcardstaff.pdf";
         using (FileStream filestream = new FileStream(FilePath, FileMode.Create))
         {
@@ -1236,14 +1241,14 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                     code128.CodeType = Barcode.CODE128;
                     code128.Code = dr["employeecode"].ToString();
                     code128.Font = null;
-                    bm = new Bitmap(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White));
-                    bm.Save(DestinationPath + "\\" + dr["employeecode"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
+                    bm = new Bitmap(new MemoryStream(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White).Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray()));
+                    bm.Save(DestinationPath + dr["employeecode"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
                     GIF = Image.GetInstance(DestinationPath + "\\" + dr["employeecode"].ToString() + ".gif");
 
                     GIF.ScalePercent(416);
                     Image image = code128.CreateImageWithBarcode(cb, null, null);
                     image.ScalePercent(416);
-                    cell = new PdfPCell(image);
+                    cell = new PdfPCell(image, true);
                     cell.Border = 0;
                     cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                     cell.Colspan = 6;

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="GenerateIdCards.aspx.cs" Inherits="Admissions_GenerateIdCards" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="Admissions_GenerateIdCards.aspx.cs" Inherits="Admissions_GenerateIdCards" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
 
@@ -22,6 +22,68 @@
          divTop.scrollLeft = currentScrollLeft;
 		 divStudents.scrollTop = currentScrollTop;
          pageOnAir=true;
+      }
+
+      function _html(id)
+      {
+         return function (res) { var html = AjaxValue(res); if (html != null) $('#' + id).html(html); };
+      }
+
+      function RollNumbersOnLoad()
+      {
+         OnRollNoCourseChange();
+         fillRooms(document.getElementById('<%= ddlHostel.ClientID %>'));
+         fillHalts(document.getElementById('<%= ddlRoute.ClientID %>'));
+         $('#btnExportToPDF').click(GenerateCards);
+      }
+
+      function OnRollNoCourseChange()
+      {
+         Admissions_GenerateIdCards.FillBranches(parseInt($('#<%= ddlCourse.ClientID %>').val(), 10), function (res)
+         {
+            var html = AjaxValue(res);
+            if (html == null) return;
+            $('#spnBranch').html(html.split('~')[0]);
+            $('#spnSemester').html(html.split('~')[1]);
+            RefreshRollNos();
+         });
+      }
+
+      function RefreshRollNos()
+      {
+         $('#divMessage').html('');
+      }
+
+      function fillRooms(ddl)
+      {
+         Admissions_GenerateIdCards.FillRooms(parseInt(ddl.value, 10), _html('spnRoom'));
+      }
+
+      function fillHalts(ddl)
+      {
+         Admissions_GenerateIdCards.FillHalts(parseInt(ddl.value, 10), _html('spnHalt'));
+      }
+
+      // Card C college, H hostel, T transport (students) or F staff; roll numbers or codes typed in, or the whole class.
+      function GenerateCards()
+      {
+         var card = $('#ddlCardType').val();
+         $('#divMessage').html('Generating the ID cards ...');
+         Admissions_GenerateIdCards.GenerateIdCards(parseInt($('#<%= ddlCourse.ClientID %>').val(), 10),
+            parseInt($('#ddlBranch').val(), 10), parseInt($('#ddlSemester').val(), 10), $('#ddlBranch option:selected').text(),
+            $('#<%= ddlCourse.ClientID %> option:selected').text(), $.trim($('#txtNumbers').val()), card == 'F' ? 'F' : 'S', card,
+            parseInt($('#<%= ddlHostel.ClientID %>').val(), 10), $('#ddlRoom').val(), parseInt($('#<%= ddlRoute.ClientID %>').val(), 10),
+            parseInt($('#ddlHalt').val(), 10), function (res)
+         {
+            var msg = AjaxValue(res);
+            if (msg == 'success')
+            {
+               $('#divMessage').html("<a href='../Download.aspx' target='_blank'>Open the ID cards (PDF)</a>");
+               window.open('../Download.aspx', '_blank');
+            }
+            else
+               $('#divMessage').html(msg == null ? '' : msg);
+         });
       }
     </script>
     
@@ -134,10 +196,30 @@
                 "><asp:DropDownList ID="ddlHostel" runat="server"></asp:DropDownList></td>
                  <td style="
                     width: 10%;
-                ">&nbsp;</td>
+                "><span class="reportHeading1">Halt&nbsp;:</span></td>
                 <td style="
                     width: 20%;
-                ">&nbsp;</td>
+                "><span id="spnHalt"></span></td>
+            </tr>
+            <tr>
+                <td colspan="2">&nbsp;</td>
+                <td><span class="reportHeading1">Branch&nbsp;:</span></td>
+                <td><span id="spnBranch"></span></td>
+                <td><span class="reportHeading1">Room&nbsp;:</span></td>
+                <td><span id="spnRoom"></span></td>
+            </tr>
+            <tr>
+                <td colspan="2">&nbsp;</td>
+                <td><span class="reportHeading1">Semester&nbsp;:</span></td>
+                <td><span id="spnSemester"></span></td>
+                <td><span class="reportHeading1">Card&nbsp;:</span></td>
+                <td><select id="ddlCardType" onchange="RefreshRollNos()"><option value="C">Student college card</option>
+                    <option value="H">Hostel card</option><option value="T">Transport card</option><option value="F">Staff card</option></select></td>
+            </tr>
+            <tr>
+                <td colspan="2">&nbsp;</td>
+                <td><span class="reportHeading1">Roll numbers / codes&nbsp;:</span></td>
+                <td colspan="3"><textarea id="txtNumbers" rows="2" cols="60" title="Separated by commas; empty for the whole class"></textarea></td>
             </tr>
          </table>
       </div>
@@ -159,4 +241,5 @@
         </table>
         
       </div>
+      <div id="divMessage"></div>
 </asp:Content>
