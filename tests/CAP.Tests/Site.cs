@@ -81,6 +81,11 @@ namespace CAP.Tests
             return client.GetStringAsync(path).Result;
         }
 
+        public byte[] GetBytes(string path)
+        {
+            return client.GetByteArrayAsync(path).Result;
+        }
+
         /// <summary>Posts a page's form back with its hidden fields and the given values.</summary>
         public string PostForm(string path, Dictionary<string, string> values)
         {
