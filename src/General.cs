@@ -112,10 +112,7 @@ public class General
     /// <summary>The address of a student's photo: by roll number, else by student id, else the blank picture.</summary>
     public string RetunStudentPhotoPath(string rollNo, string studentId)
     {
-        foreach (string name in new string[] { EncryptPhoto(rollNo), studentId })
-            if (File.Exists(HttpContext.Current.Server.MapPath("~/StudentPhotos/" + name + ".jpg")))
-                return VirtualPathUtility.ToAbsolute("~/StudentPhotos/" + name + ".jpg");
-        return VirtualPathUtility.ToAbsolute("~/Images/imgna.gif");
+        return VirtualPathUtility.ToAbsolute(PhotoFile("StudentPhotos", EncryptPhoto(rollNo), studentId));
     }
 
     /// <summary>Whether a file of that name is in a folder of the site (scanned certificates: scannedfiles).</summary>
@@ -127,20 +124,21 @@ public class General
     /// <summary>The file of a student's photo for a PDF: by roll number, else by student id, else the blank picture.</summary>
     public string RetunStudentPhotoPathPDF(string rollNo, string studentId)
     {
-        return PhotoFile("StudentPhotos", EncryptPhoto(rollNo), studentId);
+        return HttpContext.Current.Server.MapPath(PhotoFile("StudentPhotos", EncryptPhoto(rollNo), studentId));
     }
 
     /// <summary>The file of an employee's photo for a PDF (EmployeePhotos/code.jpg or id.jpg), else the blank picture.</summary>
     public string RetunEmployeePhotoPathPDF(string employeeCode, string employeeId)
     {
-        return PhotoFile("EmployeePhotos", employeeCode, employeeId);
+        return HttpContext.Current.Server.MapPath(PhotoFile("EmployeePhotos", employeeCode, employeeId));
     }
 
+    /// <summary>The site path (~/...) of the first photo of those names in the folder, else of the blank picture.</summary>
     static string PhotoFile(string folder, params string[] names)
     {
         foreach (string name in names)
             if (File.Exists(HttpContext.Current.Server.MapPath("~/" + folder + "/" + name + ".jpg")))
-                return HttpContext.Current.Server.MapPath("~/" + folder + "/" + name + ".jpg");
-        return HttpContext.Current.Server.MapPath("~/Images/imgna.gif");
+                return "~/" + folder + "/" + name + ".jpg";
+        return "~/Images/imgna.gif";
     }
 }
