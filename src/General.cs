@@ -118,4 +118,38 @@ public class General
                 return VirtualPathUtility.ToAbsolute("~/StudentPhotos/" + name + ".jpg");
         return VirtualPathUtility.ToAbsolute("~/Images/imgna.gif");
     }
+
+    /// <summary>The nationality list of the admission form.</summary>
+    public string ShowNationality()
+    {
+        return "<select id='nationality'><option>Indian</option><option>NRI</option><option>Foreign National</option></select>";
+    }
+
+    /// <summary>The admission form of a student as HTML: photo and the saved details, or the message when there is no such student.</summary>
+    public string ShowStudentDetails(string rollNo)
+    {
+        string message = "";
+        System.Data.DataTable dt = new NsCAPDAL.CAPAdminDAL().GetStudentDetails(rollNo, ref message);
+        if (dt.Rows.Count == 0)
+            return message;
+        System.Data.DataRow dr = dt.Rows[0];
+        StringBuilder sb = new StringBuilder(ReportHead("ADMISSION FORM " + AcadamicYear));
+        sb.Append("<table class='reportTable' cellpadding='3' width='90%' align='center'><tr><td colspan='3' align='right'><img src='" +
+            RetunStudentPhotoPath(rollNo, dr["studentid"].ToString()) + "' alt='' width='100'/></td></tr>");
+        string[] rows = { "Roll No", "rollno", "Admission No", "admissionno", "Name", "studentname", "Course", "coursename", "Branch", "branchname",
+            "Semester", "semestername", "Batch", "batch", "Gender", "gender", "Date of Birth", "dob", "Date of Admission", "doa", "Category", "category",
+            "Caste", "caste", "Seat Type", "seattype", "Entrance", "entrancetype", "Hall Ticket No", "eamcethallticketno", "Rank", "eamcetrank",
+            "Nationality", "nationality", "Religion", "religion", "Mother Tongue", "mothertongue", "Blood Group", "bloodgroup",
+            "Identification Marks", "identificationmarks", "Mobile No", "mobileno", "Email", "emailid", "Aadhar No", "aadharno",
+            "Father", "fathername", "Father's Occupation", "fatheroccupation", "Father's Mobile", "fathermobileno", "Mother", "mothername",
+            "Annual Income", "annualincome", "Permanent Address", "permanentaddress", "Present Address", "presentaddress",
+            "SSC", "sscpercent", "Intermediate", "interpercent" };
+        for (int i = 0; i < rows.Length; i += 2)
+        {
+            object v = dr[rows[i + 1]];
+            string text = v is DateTime ? IndianDateFormat((DateTime)v) : v.ToString();
+            sb.Append("<tr><td class='reportHeading1'>" + rows[i] + "</td><td colspan='2'>" + HttpUtility.HtmlEncode(text).Replace("\r\n", "<br/>") + "</td></tr>");
+        }
+        return sb.Append("</table>").Append(AppendUtilityButtons(true, "$('#divReport').html('')")).ToString();
+    }
 }

@@ -16,7 +16,6 @@ using System.Text;
 using System.Collections.Generic;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.text.xml;
 using System.Drawing.Imaging;
 #endregion
 
@@ -230,7 +229,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
 
         char bIsOldStudent = Convert.ToChar(isOldStudent);
         string returnValue = objDal.InsertUpdateStudentPersonalData(studentId, rollNo.Trim(), studentName.Trim(), courseId,
-            branchId, semesterId, admissionNo, iGender, bloodGroup, dob, caste, nationality, religion, motherTongue,
+            branchId, semesterId, admissionNo, iGender, bloodGroup, dob, category, nationality, religion, motherTongue,
             idMarks, EAMCETHTNo, EAMCETRank, caste, doa, seatType, iAdmStatus, telphoneNo, mobileNo, casteId, scholarship,
             mailId, entranceType, lastStudied, distance, bankACNo, rationCardNo, adharCardNo, bPhc, iHType,
             iOuting, userId, ref studentId, ref bIsOldStudent, string.Empty, string.Empty, 1, agentid, 'O',
@@ -425,7 +424,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
     protected string UploadImages(string filePath, string strImgName)
     {
         string extension = Path.GetExtension(filePath);
-        string fileName = Server.MapPath("..\\StudentPhotos") + "\\" + strImgName;
+        string fileName = Path.Combine(Server.MapPath("..\\StudentPhotos"), strImgName);
 
         DeleteTempImage(fileName);
         string Thumbnail = GenerateThumbNail(filePath, fileName, ImageFormat.Jpeg);
@@ -657,21 +656,21 @@ public partial class Admissions_newadmission : System.Web.UI.Page
         iTextSharp.text.Document doc = new iTextSharp.text.Document(new iTextSharp.text.Rectangle(594.9f, 841.35f), 40, 14, 14.16f, 14.16f);
 
         
-        BaseFont ms_sans_serif =iTextSharp.text.pdf.BaseFont.CreateFont(@"c:\windows\fonts\verdana.TTF", BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
+        BaseFont ms_sans_serif =iTextSharp.text.pdf.BaseFont.CreateFont("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
         iTextSharp.text.Font GetFont = new iTextSharp.text.Font(ms_sans_serif, 10f);
 
         iTextSharp.text.Font GetFont2 = new iTextSharp.text.Font(ms_sans_serif, 10f, iTextSharp.text.Font.BOLD);
-        iTextSharp.text.FontFactory.GetFont("Times-Roman", 18, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-        iTextSharp.text.Font docHd1 = iTextSharp.text.FontFactory.GetFont("Arial", 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-        iTextSharp.text.FontFactory.GetFont("Arial", 16, iTextSharp.text.Font.UNDERLINE, iTextSharp.text.BaseColor.BLACK);
-        iTextSharp.text.FontFactory.GetFont("Times-Roman", 11, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-        iTextSharp.text.FontFactory.GetFont("Times-Roman", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-        iTextSharp.text.Font docCellFont = iTextSharp.text.FontFactory.GetFont("Times-Roman", 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK);
-        iTextSharp.text.FontFactory.GetFont("Times-Roman", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-        iTextSharp.text.FontFactory.GetFont("Times-Roman", 16, iTextSharp.text.Font.UNDERLINE, iTextSharp.text.BaseColor.BLACK);
+        iTextSharp.text.FontFactory.GetFont("Times-Roman", 18, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+        iTextSharp.text.Font docHd1 = iTextSharp.text.FontFactory.GetFont("Arial", 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+        iTextSharp.text.FontFactory.GetFont("Arial", 16, iTextSharp.text.Font.UNDERLINE, iTextSharp.text.BaseColor.Black);
+        iTextSharp.text.FontFactory.GetFont("Times-Roman", 11, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+        iTextSharp.text.FontFactory.GetFont("Times-Roman", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+        iTextSharp.text.Font docCellFont = iTextSharp.text.FontFactory.GetFont("Times-Roman", 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
+        iTextSharp.text.FontFactory.GetFont("Times-Roman", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+        iTextSharp.text.FontFactory.GetFont("Times-Roman", 16, iTextSharp.text.Font.UNDERLINE, iTextSharp.text.BaseColor.Black);
 
 
-        string path_output = HttpContext.Current.Server.MapPath("~\\TempPhotos\\");
+        string path_output = HttpContext.Current.Server.MapPath("~/TempPhotos/");
         fileName = path_output + "\\" + "admissionform.pdf";
 
         using (FileStream fs = new FileStream(fileName, FileMode.Create))
@@ -689,7 +688,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
                 schooltable.DefaultCell.Border = fixedBorder;
 
                 string path = string.Empty;
-                path = System.Web.HttpContext.Current.Server.MapPath("~\\collegeimages\\") + "reporthead.png";
+                path = System.Web.HttpContext.Current.Server.MapPath("~/collegeimages/") + "reporthead.png";
 
                 iTextSharp.text.Image jpg = iTextSharp.text.Image.GetInstance(path);
                 jpg.ScaleToFit(540f, 64.5f);
@@ -747,7 +746,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
 
                 General objGen = new General();
                 path = objGen.RetunStudentPhotoPath(rollNo, "studentid");
-                jpg = iTextSharp.text.Image.GetInstance(path);
+                jpg = iTextSharp.text.Image.GetInstance(Server.MapPath(path));
                 jpg.ScaleToFit(100f, 100f);
 
                 cell = new PdfPCell(jpg);

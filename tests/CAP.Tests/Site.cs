@@ -92,6 +92,14 @@ namespace CAP.Tests
             return client.PostAsync(path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>Posts a file to the upload handler as the pages do; returns the status code and the answer.</summary>
+        public string Upload(string kind, string fileName, byte[] data)
+        {
+            var form = new MultipartFormDataContent { { new StringContent(kind), "kind" }, { new ByteArrayContent(data), "file", fileName } };
+            var reply = client.PostAsync("/Upload.ashx", form).Result;
+            return (int)reply.StatusCode + " " + reply.Content.ReadAsStringAsync().Result;
+        }
+
         /// <summary>Calls a page's Ajax method as its script does; returns the reply's value, or throws with its error.</summary>
         public JToken Ajax(string type, string method, object args = null)
         {
