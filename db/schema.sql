@@ -184,3 +184,11 @@ create table rejoindates (
     studentid int primary key references students on delete cascade,
     rejoindate date not null
 );
+
+-- imports
+-- Agents who bring admissions; an import sheet names one by its code.
+create table agents (
+    agentid serial primary key,
+    agentname varchar(100) not null,
+    agentcode varchar(20) not null unique
+);

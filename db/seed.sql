@@ -37,3 +37,7 @@ insert into hostelrooms (hostelid, roomno) values (1, 'B101'), (1, 'B102'), (2, 
 
 insert into screens (screenid, screenname, linkpage) values (1, 'New Admission', 'newadmission.aspx');
 select setval('screens_screenid_seq', 100);
+
+-- imports
+insert into agents (agentid, agentname, agentcode) values (1, 'Direct', 'AG01');
+select setval('agents_agentid_seq', 100);

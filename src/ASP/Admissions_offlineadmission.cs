@@ -18,7 +18,7 @@ namespace ASP {
         /// Auto-generated field.
         /// To modify move field declaration from designer file to code-behind file.
         /// </remarks>
-        protected global::ASP.coursebranchsemester_ascx CourseBranchSemester1;
+        protected global::NsCommonWeb.CourseBranchSemester CourseBranchSemester1;
         
         /// <summary>
         /// lblError control.

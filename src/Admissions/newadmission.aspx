@@ -148,6 +148,8 @@
                     e.checked = row[key];
                 else if (e)
                     e.value = value;
+                if (e && e.options && e.selectedIndex < 0)
+                    e.selectedIndex = 0;
             }
             _studentId = row.studentid;
             _ddl('ddlCourse').value = row.courseid;
