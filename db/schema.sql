@@ -276,4 +276,11 @@ create table employees (
     cellphone varchar(20) not null default '',
     bloodgroup varchar(10) not null default '',
     joinedyear int
+
+-- imports
+-- Agents who bring admissions; an import sheet names one by its code.
+create table agents (
+    agentid serial primary key,
+    agentname varchar(100) not null,
+    agentcode varchar(20) not null unique
 );

@@ -56,3 +56,7 @@ select setval('halts_haltid_seq', 100);
 insert into employees (employeecode, employeename, designation, branchid, dob, cellphone, bloodgroup, joinedyear) values
     ('E001', 'K. RAMESH', 'Professor', 1, '1975-04-10', '9848000001', 'B+', 2005),
     ('E002', 'P. LAKSHMI', 'Assistant Professor', 2, '1985-09-21', '9848000002', 'O+', 2012);
+
+-- imports
+insert into agents (agentid, agentname, agentcode) values (1, 'Direct', 'AG01');
+select setval('agents_agentid_seq', 100);
