@@ -276,6 +276,7 @@ create table employees (
     cellphone varchar(20) not null default '',
     bloodgroup varchar(10) not null default '',
     joinedyear int
+);
 
 -- imports
 -- Agents who bring admissions; an import sheet names one by its code.
