@@ -16,10 +16,10 @@ namespace NsCAPDAL
             return GetDataTable("select casteid as \"CasteId\", castename as \"CasteName\" from castes where parentid is null order by castename");
         }
 
-        /// <summary>The castes of a category; 0 gives the categories.</summary>
+        /// <summary>The castes of a category; 0 gives every caste and category (the import looks sub-castes up in it).</summary>
         public DataTable GetCastes(int parentId)
         {
-            return GetDataTable("select casteid as \"CasteId\", castename as \"CasteName\", coalesce(parentid, 0) as \"ParentId\" from castes where coalesce(parentid, 0) = @p0 order by castename", parentId);
+            return GetDataTable("select casteid as \"CasteId\", castename as \"CasteName\", coalesce(parentid, 0) as \"ParentId\" from castes where @p0 = 0 or parentid = @p0 order by castename", parentId);
         }
 
         /// <summary>Adds a category (CasteId 0) or renames one.</summary>

@@ -147,8 +147,8 @@ namespace CAP.Tests
             Assert.Contains(">IV-II</option>", html);
             Assert.Equal(5, Regex.Matches(Regex.Match(html, "ddlBatch\">.*?</select>", RegexOptions.Singleline).Value, "<option").Count);
             Assert.Equal("", (string)b.Ajax("Admissions_newadmission1", "SaveStudent",
-                new { StudentId = 0, StudentName = "Quick Admission", Gender = "F", BranchId = 3, SemesterId = 2, Batch = "25", FatherName = "Quick Father" }));
-            Assert.Equal("1 3 2 2025 Quick Father", Site.Sql("select concat_ws(' ', courseid, branchid, semesterid, batch, fathername) from students " +
+                new { StudentId = 0, StudentName = "Quick Admission", Gender = "F", BranchId = 3, SemesterId = 6, Batch = "25", FatherName = "Quick Father" }));
+            Assert.Equal("1 3 6 2025 Quick Father", Site.Sql("select concat_ws(' ', courseid, branchid, semesterid, batch, fathername) from students " +
                 "join tblrollnumbers using (studentid) join studentparents using (studentid) where studentname = 'Quick Admission'"));
         }
     }

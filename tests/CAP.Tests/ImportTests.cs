@@ -70,7 +70,7 @@ namespace CAP.Tests
 
         static object Student(string rollNo, string mobileNo = "9876543210", string seatType = "Convener")
         {
-            return new { RollNo = rollNo, SurName = "Rao", StudentName = "Kiran " + rollNo, Gender = "Female", DateOfBirth = "15/06/2005", Category = "BC",
+            return new { RollNo = rollNo, SurName = "Rao", StudentName = "Kiran " + rollNo, Gender = "Female", DateOfBirth = "15/06/2005", Category = "BC", subcaste = "BC-A",
                 seattype = seatType, MobileNo = mobileNo, FatherName = "Father " + rollNo, Income = "50000", PDoorNo = "1-2", Pdistrict = "Guntur",
                 SSCMaxMarks = "600", SSCObtainedMarks = "450" };
         }
@@ -122,6 +122,7 @@ namespace CAP.Tests
             Assert.Equal("1-2\r\nGuntur\r\n", (string)row["permanentaddress"]);
             Assert.Equal(75m, (decimal)row["sscpercent"]);
             Assert.Equal(3L, Site.Sql("select count(*) from tblrollnumbers where rollno like 'IMPN0%'"));
+            Assert.Equal(5, Site.Sql("select casteid from students join tblrollnumbers using (studentid) where rollno = 'IMPN03'"));
         }
 
         [Fact]
