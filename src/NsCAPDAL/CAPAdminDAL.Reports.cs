@@ -64,13 +64,13 @@ namespace NsCAPDAL
 
         /// <summary>
         /// Students studying now, one row each: year of study (two semesters a year), hostel, halt
-        /// (none yet: no transport data is kept) and village.
+        /// of the bus they take and village.
         /// </summary>
         const string StudentsNow = "with st as (select s.studentid, s.studentname, s.gender, s.seattypeid, s.categoryid, r.rollno, r.courseid, r.branchid, " +
-            "(m.semesterno + 1) / 2 as yearid, coalesce(h.hostelname, '') as hostelname, ''::varchar as haltname, coalesce(v.locationname, a.pavillage, '') as village " +
+            "(m.semesterno + 1) / 2 as yearid, coalesce(h.hostelname, '') as hostelname, coalesce(t.halt, '') as haltname, coalesce(v.locationname, a.pavillage, '') as village " +
             "from students s join tblrollnumbers r on r.studentid = s.studentid join semesters m on m.semesterid = r.semesterid " +
             "left join hostels h on h.hostelid = s.hostelid left join studentaddresses a on a.studentid = s.studentid " +
-            "left join locations v on v.locationid = a.pavillageid) ";
+            "left join locations v on v.locationid = a.pavillageid left join studenttransport st2 on st2.studentid = s.studentid left join halts t on t.haltid = st2.haltid) ";
 
         const string StrengthCourses = "select courseid as \"CourseId\", coursename as \"CourseName\" from courses order by courseid;";
         const string StrengthBranches = "select courseid as \"CourseId\", branchid as \"BranchId\", coalesce(nullif(shortname, ''), branchname) as \"Branch\" from branches order by branchid;";

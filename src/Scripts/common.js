@@ -55,3 +55,11 @@ function OnClickRowCheckBox(tableId, column)
     }
     rows[0].cells[column].getElementsByTagName('input')[0].checked = all;
 }
+
+// The "..." button beside a roll number box: asks for the number and puts it in the box.
+function ShowSearchPage(textBoxId)
+{
+    var no = prompt('Admission/Roll No');
+    if (no)
+        document.getElementById(textBoxId).value = no;
+}

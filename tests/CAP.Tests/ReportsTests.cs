@@ -116,10 +116,12 @@ namespace CAP.Tests
             int[] c = NewCourse("RPE");
             Site.Sql("update students set hostelid = 1 where studentid = @p0", Admit("RPE1", c, c[2], "M", 1, 1, 1, "2026-07-01"));
             Admit("RPE2", c, c[2], "F", 2, 5, 2, "2026-07-01");
+            Site.Sql("insert into studenttransport (studentid, haltid) values (@p0, 1)", Admit("RPE4", c, c[2], "F", 2, 5, 2, "2026-07-01"));
             Admit("RPE3", c, c[3], "M", 2, 5, 1, "2025-07-01");
             string html = (string)b.Ajax(Strength, "ShowAllStrength"), at = c[0] + "," + c[1] + ",";
-            Assert.Equal(new[] { 1, 1, 1, 0, 1, 1 }, new[] { Figure(html, at + "1,'M','A'", "'All'"), Figure(html, at + "1,'F','A'", "'All'"),
-                Figure(html, at + "1,'M','H'", "'Hostel'"), Figure(html, at + "1,'F','H'", "'Hostel'"), Figure(html, at + "1,'F','O'", "'Own Transport'"), Figure(html, at + "2,'M','A'", "'All'") });
+            Assert.Equal(new[] { 1, 2, 1, 0, 1, 1, 1 }, new[] { Figure(html, at + "1,'M','A'", "'All'"), Figure(html, at + "1,'F','A'", "'All'"),
+                Figure(html, at + "1,'M','H'", "'Hostel'"), Figure(html, at + "1,'F','H'", "'Hostel'"), Figure(html, at + "1,'F','O'", "'Own Transport'"),
+                Figure(html, at + "1,'F','T'", "'Transport'"), Figure(html, at + "2,'M','A'", "'All'") });
             Assert.Contains("RPE1", (string)b.Ajax(Strength, "ShowStudentsList", new { courseid = c[0], branchid = c[1], yearid = 1, gender = "M", listtype = "H", category = "-", seattypeid = 0 }));
             string own = (string)b.Ajax(Strength, "ShowStudentsList", new { courseid = c[0], branchid = 0, yearid = 1, gender = "M", listtype = "O", category = "-", seattypeid = 0 });
             Assert.DoesNotContain("RPE1", own);
