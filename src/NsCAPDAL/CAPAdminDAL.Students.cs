@@ -103,8 +103,8 @@ namespace NsCAPDAL
         }
 
         /// <summary>
-        /// Everything saved of the student with this roll number, one row (lower-case column names, with the
-        /// course, branch, semester and seat type names); message tells when there is none.
+        /// Everything saved of the student with this roll number or, failing that, this admission number, one row
+        /// (lower-case column names, with the course, branch, semester and seat type names); message tells when there is none.
         /// </summary>
         public DataTable GetStudentDetails(string rollNo, ref string message)
         {
@@ -112,7 +112,7 @@ namespace NsCAPDAL
                 "left join studentaddresses using (studentid) left join studentacademics using (studentid) " +
                 "left join (select courseid, coursename from courses) c using (courseid) left join (select branchid, branchname from branches) b using (branchid) " +
                 "left join (select semesterid, semestername from semesters) m using (semesterid) left join (select seattypeid, seattype from seattypes) t using (seattypeid) " +
-                "where upper(rollno) = upper(@p0)", rollNo.Trim());
+                "where upper(@p0) in (upper(rollno), upper(admissionno)) order by upper(rollno) = upper(@p0) desc limit 1", rollNo.Trim());
             message = dt.Rows.Count == 0 ? "Invalid Admission/Roll No" : "";
             return dt;
         }

@@ -109,8 +109,13 @@ namespace CAP.Tests
         public void StudentSearchOpensTheAdmissionForm()
         {
             int id = Site.AddStudent("ADM003", "Admission Three");
+            // Another student whose admission number is ADM003's roll number: the roll number comes first.
+            int other = Site.AddStudent("ADM003B", "Admission Three B");
+            Site.Sql("update students set admissionno = case studentid when @p0 then '7003' else 'ADM003' end where studentid in (@p0, @p1)", id, other);
             var b = Site.SignIn("1");
             var form = new Dictionary<string, string> { { "ctl00$CapPlaceHolder$stdid_txt", "ADM003" }, { "ctl00$CapPlaceHolder$submit_butt", "Submit" } };
+            Assert.Contains("newadmission.aspx?stdId=" + id + "&amp;scrid=1&amp;rollno=ADM003", b.PostForm("/Admissions/StudentView.aspx", form));
+            form["ctl00$CapPlaceHolder$stdid_txt"] = "7003";
             Assert.Contains("newadmission.aspx?stdId=" + id + "&amp;scrid=1&amp;rollno=ADM003", b.PostForm("/Admissions/StudentView.aspx", form));
             form["ctl00$CapPlaceHolder$stdid_txt"] = "ADM-NONE";
             Assert.Contains("Invalid Admission/Roll No", b.PostForm("/Admissions/StudentView.aspx", form));
