@@ -21,7 +21,7 @@ insert into semesters (semesterid, courseid, semestername, semesterno) values
 select setval('semesters_semesterid_seq', 100);
 
 insert into seattypes (seattypeid, seattype, shortname) values
-    (1, 'Convener', 'C'), (2, 'Management', 'M'), (3, 'NRI', 'N');
+    (1, 'Convener', 'C'), (2, 'Management', 'M'), (3, 'Spot', 'S'), (4, 'Free', 'F'), (5, 'Double', 'D');
 select setval('seattypes_seattypeid_seq', 100);
 
 insert into locations (locationid, locationname, locationtype, parentid) values

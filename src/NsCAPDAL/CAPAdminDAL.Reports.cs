@@ -24,9 +24,9 @@ namespace NsCAPDAL
             return GetDataTable(
                 "select r.branchid as \"BranchId\", s.gender as \"Gender\", s.admissionno as \"AdmissionNo\", s.studentid as \"StudentId\", " +
                 "to_char(s.doa, 'DD/MM/YYYY') as \"DOA\", r.rollno as \"RollNo\", s.studentname as \"StudentName\", p.fathername as \"FatherName\", " +
-                "s.eamcetrank as \"EAMCETRank\", coalesce(k.castename, s.caste) as \"Caste\" " +
+                "s.eamcetrank as \"EAMCETRank\", coalesce(c.castename, s.category) as \"Caste\" " +
                 "from students s join tblrollnumbers r on r.studentid = s.studentid left join studentparents p on p.studentid = s.studentid " +
-                "left join castes c on c.casteid = s.categoryid left join castes k on k.casteid = s.casteid " +
+                "left join castes c on c.casteid = s.categoryid " +
                 "where r.courseid = @p0 and (@p1 = 0 or r.branchid = @p1) and (@p2 = '' or s.doa = cast(nullif(@p2, '') as date)) " +
                 "and (@p3 = 0 or s.seattypeid = @p3) and (@p4 = '-All-' or c.castename = @p4) and (@p5 = 0 or extract(year from s.doa) = @p5) " +
                 "and (@p6 = 'A' or s.gender = @p6) and (@p7 = 0 or s.casteid = @p7) and (@p8 = 'A' or s.admissionstatus = @p8) " +

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using iTextSharp.text.pdf;
 using Xunit;
 
@@ -40,6 +41,16 @@ namespace CAP.Tests
             Assert.Contains("<td>15/06/2005</td><td>Fifteenth June Two Thousand Five</td>", html);
             Assert.Contains("<td>First Year</td><td>Convener</td>", html);
             Assert.Contains("<td>Second Year</td><td>Management</td>", html);
+            // Every seeded seat type has its cell: 18 cells a student.
+            foreach (int seatTypeId in new[] { 3, 4, 5 })
+                Site.AddStudent("REGS" + seatTypeId, "REG SEAT TYPE " + seatTypeId, batch: 2093, seatTypeId: seatTypeId);
+            html = (string)b.Ajax(Page, "ShowAdmissionRegister", Choice(2093, "A"));
+            foreach (string seatType in new[] { "Spot", "Free", "Double" })
+                Assert.Contains("<td>Second Year</td><td>" + seatType + "</td>", html);
+            var rows = Regex.Matches(html, "class='reportData1'>(.*?)</tr>");
+            Assert.Equal(5, rows.Count);
+            foreach (Match row in rows)
+                Assert.Equal(18, Regex.Matches(row.Groups[1].Value, "<td>").Count);
             Assert.True(html.IndexOf("REG DIRECT") < html.IndexOf(">Electronics and Communication Engineering</td></tr>"));
 
             // Entry type D: the direct student only; the detailed forms list the same students.

@@ -46,7 +46,8 @@ namespace CAP.Tests
             Assert.Contains("ajax/AjaxGeneral,CAP.ashx", page);
 
             int[] c = NewCourse("RPA");
-            Admit("RPA1", c, c[2], "M", 1, 1, 1, "2011-07-01");
+            // An OC student has no sub-caste.
+            Site.Sql("update students set casteid = null, caste = '' where studentid = @p0", Admit("RPA1", c, c[2], "M", 1, 1, 1, "2011-07-01"));
             Admit("RPA2", c, c[3], "F", 2, 5, 2, "2011-07-01");
             Admit("RPA3", c, c[2], "M", 2, 5, 1, "2011-07-02");
             Assert.Contains("<option value='" + c[1] + "'>RPABR</option>", (string)b.Ajax(Report, "fillBranchesByCourse", new { crseId = c[0], CmpOrNor = 0 }));
@@ -54,6 +55,9 @@ namespace CAP.Tests
             Assert.Contains(">BRANCH</td>", html);
             Assert.Contains("RPA1", html);
             Assert.Contains("RPA2", html);
+            // The Category cells: the category, not the sub-caste.
+            Assert.Contains("<td class='cellBorder'>OC</td><td class='cellBorder'>Male</td>", html);
+            Assert.Contains("<td class='cellBorder'>BC</td><td class='cellBorder'>Female</td>", html);
             Assert.DoesNotContain("RPA3", html);
             Assert.Contains("onclick=\"_onCancelClick()\"", html);
         }
