@@ -132,8 +132,15 @@ namespace CAP.Tests
         public void BarcodePageDrawsACodeOrWritesTheEncodedTimeInCode128B()
         {
             var b = Site.SignIn(null);
-            byte[] jpeg = b.GetBytes("/Admissions/barcode.aspx?code=R123");
-            Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpeg.Take(2));
+            using (var code = new Bitmap(new MemoryStream(b.GetBytes("/Admissions/barcode.aspx?code=VID001"))))
+            {
+                // Drawn in the Code 39 font, the middle row changes between dark and light about 60 times;
+                // the same text in a plain font, about 34.
+                int changes = 0;
+                for (int x = 0; x < code.Width - 1; x++)
+                    if ((code.GetPixel(x, 10).R < 128) != (code.GetPixel(x + 1, 10).R < 128)) changes++;
+                Assert.True(changes > 48, changes + " changes: not drawn in the Code 39 font");
+            }
 
             b.Get("/Admissions/barcode.aspx");
             using (var bars = new Bitmap(new MemoryStream(b.GetBytes("/images/generate.Jpeg"))))
