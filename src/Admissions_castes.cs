@@ -91,23 +91,29 @@ public class Admissions_castes : System.Web.UI.Page, IRequiresSessionState
         return sb.ToString();
     }
 
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string SaveCategory(int CasteId, string CasteName)
     {
+        if (Session["UserId"] == null)
+            return "SE";
         objAdmin = new CAPAdminDAL();
         return objAdmin.InsertUpdateCaste(CasteId, CasteName);
     }
 
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string SaveCaste(int CasteId, string CasteName, int ParentId)
     {
+        if (Session["UserId"] == null)
+            return "SE";
         objAdmin = new CAPAdminDAL();
         return objAdmin.InsertUpdateCaste(CasteId, CasteName, ParentId);
     }
 
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string DeleteCaste(int CasteId)
     {
+        if (Session["UserId"] == null)
+            return "SE";
         objAdmin = new CAPAdminDAL();
         return objAdmin.DeleteCaste(CasteId);
     }

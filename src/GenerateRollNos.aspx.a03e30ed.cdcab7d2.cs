@@ -21,10 +21,10 @@ public class GenerateRollNos : System.Web.UI.Page
     NsCAPDAL.CAPAdminDAL dalRollNos;
     protected void Page_Load(object sender, EventArgs e)
     {
+        // Registered on every load, so the Ajax proxies are emitted on postbacks too.
+        Ajax.Utility.RegisterTypeForAjax(typeof(GenerateRollNos));
         if (!IsPostBack)
         {
-            // Registered only on the first load, so the Ajax proxies are not emitted on postbacks.
-            Ajax.Utility.RegisterTypeForAjax(typeof(GenerateRollNos));
             ddlCourse.DataTextField = "CourseName";
             ddlCourse.DataValueField = "CourseId";
             dalRollNos = new NsCAPDAL.CAPAdminDAL();

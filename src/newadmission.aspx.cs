@@ -164,7 +164,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
 
         objDal = new CAPAdminDAL();
         long iStudentId = 0;
-        int iUserId = (int)Session["UserId"];
+        int iUserId = Convert.ToInt32(Session["UserId"]);
         string returnVal = "";
         if (returnVal == "")
         {
@@ -225,7 +225,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
 
         int userId = 0;
         if (Session["UserId"] != null)
-            userId = Convert.ToInt16(Session["UserId"]);
+            userId = Convert.ToInt32(Session["UserId"]);
 
         char bIsOldStudent = Convert.ToChar(isOldStudent);
         string returnValue = objDal.InsertUpdateStudentPersonalData(studentId, rollNo.Trim(), studentName.Trim(), courseId,
@@ -447,6 +447,10 @@ public partial class Admissions_newadmission : System.Web.UI.Page
             g.DrawImage(loadedImage, rectangle);
             thumbNail.Save(sThumbNailFilePath, oFormat);
 
+            g.Dispose();
+            thumbNail.Dispose();
+            loadedImage.Dispose();
+            new_inmemory_stream.Dispose();
             img.Dispose();
 
             return "..\\" + sThumbNailFilePath.Substring(sThumbNailFilePath.LastIndexOf("StudentPhotos"));
@@ -511,7 +515,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
         if (Session["UserId"] != null)
         {
             objDal = new CAPAdminDAL();
-            return objDal.DeleteStudent(rollno, StudentId, studenttype, Convert.ToInt16(Session["UserId"]));
+            return objDal.DeleteStudent(rollno, StudentId, studenttype, Convert.ToInt32(Session["UserId"]));
         }
         else
         {
@@ -671,7 +675,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
 
 
         string path_output = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-        fileName = path_output + "\\" + "admissionform.pdf";
+        fileName = path_output + "\\" + "admissionform_" + Session.SessionID + ".pdf";
 
         using (FileStream fs = new FileStream(fileName, FileMode.Create))
         {

@@ -38,10 +38,11 @@ namespace ASP {
             // gives "…\TempPhotos\NA_<SessionID>.xls".
             string baseFolder = System.IO.Path.GetFullPath(this.Server.MapPath("..\\TempPhotos")).TrimEnd(System.IO.Path.DirectorySeparatorChar);
             string fullPath = System.IO.Path.GetFullPath(string.Concat(baseFolder, "\\NA_", this.Session.SessionID, fileExt));
-            // The file must sit directly in TempPhotos. If fileExt names another folder, the
-            // directory differs and the import stops with an ArgumentException before the file is
-            // opened.
-            if (!string.Equals(System.IO.Path.GetDirectoryName(fullPath), baseFolder, System.StringComparison.OrdinalIgnoreCase)) {
+            // The file must be this session's sheet in TempPhotos. If fileExt names another folder
+            // or file, the path differs and the import stops with an ArgumentException before the
+            // file is opened.
+            if (!string.Equals(System.IO.Path.GetDirectoryName(fullPath), baseFolder, System.StringComparison.OrdinalIgnoreCase)
+                    || System.IO.Path.GetFileName(fullPath) != string.Concat("NA_", this.Session.SessionID, fileExt)) {
                 throw new System.ArgumentException("Invalid file extension.");
             }
             return fullPath;
@@ -103,10 +104,9 @@ namespace ASP {
                             string HTNo = ((dr["HTNo"] != System.DBNull.Value) ? dr["HTNo"].ToString() : "");
                             // Get SeatType
                             char SeatType = 'C';
-                            // The seat type is cut to its first letter only when it is longer than
-                            // one character. Otherwise 'C' is kept.
+                            // The seat type is cut to its first letter. An empty cell keeps 'C'.
                             if (((dr["SeatType"] != System.DBNull.Value) 
-                                        && (dr["SeatType"].ToString().Length > 1))) {
+                                        && (dr["SeatType"].ToString().Length > 0))) {
                                 SeatType = char.Parse(dr["SeatType"].ToString().Substring(0, 1));
                             }
                             // Get Caste
@@ -215,9 +215,10 @@ namespace ASP {
             string filePath = "";
             string retMsg = "";
             string RollNo = "";
+            NsCAPDAL.CAPAdminDAL admnDAL = new NsCAPDAL.CAPAdminDAL();
+            System.Text.StringBuilder StudentIds = new System.Text.StringBuilder();
             try {
                 filePath = this.GetUploadedSheetPath(fileExt);
-                NsCAPDAL.CAPAdminDAL admnDAL = new NsCAPDAL.CAPAdminDAL();
 
                 // HDR=YES makes the first sheet row the column names used by dr["..."]. IMEX=1
                 // with ImportMixedTypes=text reads mixed columns as text, so numeric cells arrive
@@ -235,7 +236,6 @@ namespace ASP {
                     System.Data.OleDb.OleDbDataAdapter oAdapter = new System.Data.OleDb.OleDbDataAdapter(olecmd);
                     System.Data.DataTable oTable = new System.Data.DataTable();
                     oAdapter.Fill(oTable);
-                    System.Text.StringBuilder StudentIds = new System.Text.StringBuilder();
                     bool success = true;
                     string StudentName;
                     char Gender;
@@ -253,11 +253,11 @@ namespace ASP {
                             // Get Gender
                             Gender = '-';
                             // A one-letter gender is taken as is. A longer value keeps only its
-                            // first letter, so "Male" becomes 'M'.
+                            // first letter, so "Male" becomes 'M'. An empty cell keeps '-'.
                             if ((dr["Gender"].ToString().Trim().Length == 1)) {
                                 Gender = System.Convert.ToChar(dr["Gender"].ToString().Trim());
                             }
-                            else {
+                            else if ((dr["Gender"].ToString().Trim().Length > 1)) {
                                 Gender = System.Convert.ToChar(dr["Gender"].ToString().Trim().Substring(0, 1));
                             }
                             // Get FatherName
@@ -386,9 +386,9 @@ namespace ASP {
                         // own message in the returned text.
                         retMsg = admnDAL.DeleteStudents(StudentIds.ToString(), 'N');
                         if ((retMsg == "")) {
-                            // The deletion succeeded, so the message is the failing roll number
-                            // plus its original error.
-                            retMsg = (RollNo + (":" + res));
+                            // The deletion succeeded, so the message is the failing row's own,
+                            // which already names its roll number.
+                            retMsg = res;
                         }
                     }
                     else {
@@ -398,8 +398,9 @@ namespace ASP {
             }
             catch (System.Exception ex) {
                 // Messages are prefixed with the last roll number read, so staff can find the row
-                // in the sheet.
+                // in the sheet. A row that cannot be read undoes the rows saved before it too.
                 retMsg = (RollNo + (":" + ex.Message));
+                admnDAL.DeleteStudents(StudentIds.ToString(), 'N');
             }
             return retMsg;
         }
@@ -641,10 +642,23 @@ namespace ASP {
                         retMsg = string.Concat(RollNo, ":Student mobile number length should be 10");
                         break;
                     }
+                    string FatherPhoneNo = dr["ParentMobileNo"].ToString().Trim();
+                    string MPhoneNo = dr["MotherMobileNo"].ToString().Trim();
+                    // Parent mobile numbers follow the same rule, also before any save.
+                    if (((FatherPhoneNo.Trim() != string.Empty) 
+                                && (FatherPhoneNo.Length != 10))) {
+                        retMsg = (RollNo + ":Father mobile number length should be 10");
+                        break;
+                    }
+                    if (((MPhoneNo.Trim() != string.Empty) 
+                                && (MPhoneNo.Length != 10))) {
+                        retMsg = (RollNo + ":Mother mobile number length should be 10");
+                        break;
+                    }
                     // Agent
                     int agentId = 0;
-                    // The agent code is only checked against the agent list. agentId stays 0 in
-                    // the call below.
+                    // The agent code is checked against the agent list, and the agent's id is saved
+                    // with the student.
                     if ((dr["agentcode"].ToString().Trim() != string.Empty)) {
                         drs = dtAgents.Select(string.Concat(
                                 "agentcode='", dr["agentcode"].ToString().Trim().Replace("'", "''"), "'"));
@@ -652,6 +666,7 @@ namespace ASP {
                             retMsg = string.Concat(RollNo, ":Invalid agent code(", dr["agentcode"].ToString(), ")");
                             break;
                         }
+                        agentId = System.Convert.ToInt32(drs[0]["agentid"]);
                     }
                     #endregion
 
@@ -682,11 +697,9 @@ namespace ASP {
                     #region " Parent Data Excel Data "
                     string FatherName = dr["FatherName"].ToString().Trim();
                     string Occupation = dr["Occupation"].ToString().Trim();
-                    string FatherPhoneNo = dr["ParentMobileNo"].ToString().Trim();
                     string FatherEmailId = dr["FatherEmail"].ToString().Trim();
                     string MotherName = dr["MotherName"].ToString().Trim();
                     string MOccupation = dr["Moccupation"].ToString().Trim();
-                    string MPhoneNo = dr["MotherMobileNo"].ToString().Trim();
                     string GuardianName = dr["GurdianName"].ToString().Trim();
                     string GPhoneNo = dr["GurdianPhoneNo"].ToString().Trim();
                     string GAddress = dr["GurdianAddress"].ToString().Trim();
@@ -697,18 +710,6 @@ namespace ASP {
                     // A non-numeric or empty income stays 0.
                     if (double.TryParse(dr["Income"].ToString().Trim(), out Income)) {
                         Income = double.Parse(dr["Income"].ToString().Trim());
-                    }
-                    // Parent mobile numbers follow the same rule. These checks run after the
-                    // personal data has already been saved for this row.
-                    if (((FatherPhoneNo.Trim() != string.Empty) 
-                                && (FatherPhoneNo.Length != 10))) {
-                        retMsg = (RollNo + ":Father mobile number length should be 10");
-                        break;
-                    }
-                    if (((MPhoneNo.Trim() != string.Empty) 
-                                && (MPhoneNo.Length != 10))) {
-                        retMsg = (RollNo + ":Mother mobile number length should be 10");
-                        break;
                     }
                     string FatherAadharNo = dr["fatheraadharno"].ToString().Trim();
                     string MotherAadharNo = dr["motheraadharno"].ToString().Trim();

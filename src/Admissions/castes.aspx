@@ -49,7 +49,7 @@
                 return;
             if (msg != '')
             {
-                alert(msg);
+                alert(msg == 'SE' ? 'Please sign in again' : msg);
                 return;
             }
             reload();

@@ -83,6 +83,7 @@ namespace CAP.Tests
             Assert.Equal(id, (int)row["studentid"]);
             Assert.Equal("Father ADM001", (string)row["fathername"]);
             Assert.Equal(2, (int)row["categoryid"]);
+            Assert.Equal("BC BC-A", (string)row["category"] + " " + (string)row["caste"]);
             Assert.Equal("15062005", (string)row["password"]);
             Assert.Equal(540m, (decimal)row["sscobtained"]);
             // A place chosen from a list keeps its id and no name; a typed one keeps its name.

@@ -19,7 +19,13 @@ namespace CAP.Tests
         [Fact]
         public void SignedOutUserIsSentToSignIn()
         {
-            Assert.Contains("txtUser", Site.SignIn(null).Get("/Admissions/castes.aspx"));
+            var b = Site.SignIn(null);
+            Assert.Contains("txtUser", b.Get("/Admissions/castes.aspx"));
+            // Nor do its Ajax calls change the castes.
+            Assert.Equal("SE", (string)b.Ajax(Page, "SaveCategory", new { CasteId = 0, CasteName = "Unsigned" }));
+            Assert.Equal("SE", (string)b.Ajax(Page, "DeleteCaste", new { CasteId = 7 }));
+            Assert.Null(Site.Sql("select casteid from castes where castename = 'Unsigned'"));
+            Assert.NotNull(Site.Sql("select casteid from castes where casteid = 7"));
         }
 
         [Fact]

@@ -112,7 +112,9 @@ namespace CAP.Tests
         public void ImportThreeStudentsOfTheNewLayout()
         {
             var b = Site.SignIn("1");
-            Assert.Equal("", ImportNew(b, Xlsx("Sheet1", NewLayout, Student("IMPN01"), Student("IMPN02"), Student("IMPN03", seatType: "M"))));
+            var withAgent = new { RollNo = "IMPN04", StudentName = "Agent's", seattype = "Convener", agentcode = "AG01" };
+            Assert.Equal("", ImportNew(b, Xlsx("Sheet1", NewLayout, Student("IMPN01"), Student("IMPN02"), Student("IMPN03", seatType: "M"), withAgent)));
+            Assert.Equal(1, Site.Sql("select agentid from students join tblrollnumbers using (studentid) where rollno = 'IMPN04'"));
             var row = b.Ajax("Admissions_newadmission", "FindStudent", new { rollNo = "IMPN03" })[0];
             Assert.Equal("Rao Kiran IMPN03", (string)row["studentname"]);
             Assert.Equal("F", (string)row["gender"]);
@@ -121,7 +123,7 @@ namespace CAP.Tests
             Assert.Equal("Father IMPN03", (string)row["fathername"]);
             Assert.Equal("1-2\r\nGuntur\r\n", (string)row["permanentaddress"]);
             Assert.Equal(75m, (decimal)row["sscpercent"]);
-            Assert.Equal(3L, Site.Sql("select count(*) from tblrollnumbers where rollno like 'IMPN0%'"));
+            Assert.Equal(4L, Site.Sql("select count(*) from tblrollnumbers where rollno like 'IMPN0%'"));
             Assert.Equal(5, Site.Sql("select casteid from students join tblrollnumbers using (studentid) where rollno = 'IMPN03'"));
         }
 
@@ -131,7 +133,9 @@ namespace CAP.Tests
             var b = Site.SignIn("1");
             Assert.Equal("IMPB02:Student mobile number length should be 10", ImportNew(b, Xlsx("Sheet1", NewLayout, Student("IMPB01"), Student("IMPB02", "987654321"))));
             Assert.Equal("IMPB03-Personal Data:Invalid seat type(IMPB03)", ImportNew(b, Xlsx("Sheet1", NewLayout, Student("IMPB03", seatType: "Sponsored"))));
-            Assert.Equal(0L, Site.Sql("select count(*) from tblrollnumbers where rollno in ('IMPB02', 'IMPB03')"));
+            var badParent = new { RollNo = "IMPB04", StudentName = "Parent", seattype = "Convener", ParentMobileNo = "12345" };
+            Assert.Equal("IMPB04:Father mobile number length should be 10", ImportNew(b, Xlsx("Sheet1", NewLayout, badParent)));
+            Assert.Equal(0L, Site.Sql("select count(*) from tblrollnumbers where rollno in ('IMPB02', 'IMPB03', 'IMPB04')"));
         }
 
         [Fact]
@@ -147,6 +151,14 @@ namespace CAP.Tests
                 new { RollNo = "IMPO01", StudentName = "Old Again", Gender = "M", FatherName = "F" }));
             Assert.Contains("duplicate", (string)b.Ajax(Page, "ImportStudentsData", args));
             Assert.Equal(0L, Site.Sql("select count(*) from tblrollnumbers where rollno = 'IMPO02'"));
+
+            // An empty gender cell is imported; a row that cannot be read undoes the rows before it.
+            b.Upload("sheet", "old.xlsx", Xlsx("Students", OldLayout, new { RollNo = "IMPO03", StudentName = "Old Three", FatherName = "F" }));
+            Assert.Equal("Students data imported successfully !", (string)b.Ajax(Page, "ImportStudentsData", args));
+            b.Upload("sheet", "old.xlsx", Xlsx("Students", OldLayout, new { RollNo = "IMPO04", StudentName = "Old Four", Gender = "F", FatherName = "F" },
+                new { RollNo = "IMPO05", StudentName = "Old Five", Gender = "F", FatherName = "F", Tenthmarks = "many" }));
+            Assert.StartsWith("IMPO05:", (string)b.Ajax(Page, "ImportStudentsData", args));
+            Assert.Equal(0L, Site.Sql("select count(*) from tblrollnumbers where rollno = 'IMPO04'"));
         }
 
         [Fact]

@@ -25,6 +25,8 @@ namespace CAP.Tests
             Assert.Contains("onload=\"RollNumbersOnLoad()\"", html);
             Assert.Contains("<option value=\"" + (DateTime.UtcNow.AddMinutes(330).Year - 4) + "\">", html);
             Assert.Contains("ddlBranch", (string)b.Ajax("GenerateRollNos", "FillBranches", new { CourseId = 1 }));
+            // A postback keeps the page's Ajax script.
+            Assert.Contains("ajax/GenerateRollNos,CAP.ashx", b.PostForm("/Admissions/GenerateRollNos.aspx", new System.Collections.Generic.Dictionary<string, string>()));
 
             Unnumbered("RN ZARA", 3, 2);
             Unnumbered("RN ARUN", 3, 2);
