@@ -182,13 +182,13 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
                                 admnNo = dr["StudentId"].ToString();
                             }
                             sb.Append("<tr align='left'  class='reportData2'><td class='cellBorder'>" + slno + "</td>");
-                            sb.Append("<td class='cellBorder'>" + dr["DOA"].ToString() + "</td>");
-                            sb.Append("<td class='cellBorder'>" + admnNo + "</td>");
-                            sb.Append("<td class='cellBorder'>" + dr["ROllNo"].ToString() + "</td>");
-                            sb.Append("<td class='cellBorder'>" + dr["StudentName"].ToString() + "</td>");
-                            sb.Append("<td class='cellBorder'>" + dr["FatherName"].ToString() + "</td>");
-                            sb.Append("<td class='cellBorder'>" + dr["EAMCETRank"].ToString() + "</td>");
-                            sb.Append("<td class='cellBorder'>" + dr["Caste"].ToString() + "</td>");
+                            sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["DOA"].ToString()) + "</td>");
+                            sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(admnNo) + "</td>");
+                            sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["ROllNo"].ToString()) + "</td>");
+                            sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
+                            sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["FatherName"].ToString()) + "</td>");
+                            sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["EAMCETRank"].ToString()) + "</td>");
+                            sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Caste"].ToString()) + "</td>");
                             sb.Append("<td class='cellBorder'>" + gndr + "</td></tr>");
                             slno++;
                         }
@@ -206,13 +206,13 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
                         admnNo = dr["StudentId"].ToString();
                     }
                     sb.Append("<tr align='left'  class='reportData2'><td>" + slno + "</td>");
-                    sb.Append("<td>" + dr["DOA"].ToString() + "</td>");
-                    sb.Append("<td>" + admnNo + "</td>");
-                    sb.Append("<td>" + dr["ROllNo"].ToString() + "</td>");
-                    sb.Append("<td>" + dr["StudentName"].ToString() + "</td>");
-                    sb.Append("<td>" + dr["FatherName"].ToString() + "</td>");
-                    sb.Append("<td>" + dr["EAMCETRank"].ToString() + "</td>");
-                    sb.Append("<td>" + dr["Caste"].ToString() + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(dr["DOA"].ToString()) + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(admnNo) + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(dr["ROllNo"].ToString()) + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(dr["FatherName"].ToString()) + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(dr["EAMCETRank"].ToString()) + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(dr["Caste"].ToString()) + "</td>");
                     sb.Append("<td>" + gndr + "</td></tr>");
                     slno++;
                 }
@@ -234,7 +234,7 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
         dalReport = new CAPAdminDAL();
         DataTable dtb = new DataTable();
         dtb = dalReport.ComparitiveAnalysis(category, seatType, brchId, crseId,CasteId);
-        if (dtb != null)
+        if (dtb != null && dtb.Rows.Count > 0)
         {
             GridView ge = new GridView();
             ge.ID = "GridAdm";
@@ -327,7 +327,7 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
                 ColumnChart cc = new ColumnChart();
                 cc.MaxColumnWidth = 10;
                 cc.ShowLineMarkers = true;
-                cc.Fill.Color = Color.FromName(clrs[i]);
+                cc.Fill.Color = Color.FromName(clrs[i % clrs.Length]);
                 cc.Shadow.Visible = true;
                 cc.Legend = avgData.Columns[i].ColumnName;
                 cc.DataXValueField = "TypesOfData";

@@ -451,7 +451,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         Font font5 = FontFactory.GetFont("Times-Roman", 22, Font.BOLD, BaseColor.Red);
         Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.Black);
         string DestinationPath = Server.MapPath("~/TempPhotos/");
-        string FilePath = DestinationPath + "\\idcardengg.pdf";
+        string FilePath = DestinationPath + "\\idcardengg_" + Session.SessionID + ".pdf";
 
         using (FileStream stream = new FileStream(FilePath, FileMode.Create))
         {
@@ -1077,6 +1077,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 Bitmap bm = new Bitmap(new MemoryStream(code128.CreateDrawingImage(System.Drawing.Color.Black, System.Drawing.Color.White).Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray()));
 
                 bm.Save(DestinationPath + dr["rollno"].ToString() + ".gif", System.Drawing.Imaging.ImageFormat.Gif);
+                bm.Dispose();
                 GIF = Image.GetInstance(DestinationPath + "\\" + dr["rollno"].ToString() + ".gif");
                 GIF.ScalePercent(300);
                 PdfPTable tblBarcode = new PdfPTable(new float[] { 500, 262 });
@@ -1127,7 +1128,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         Font font6 = FontFactory.GetFont("Times-Roman", 26, Font.BOLD, BaseColor.Black);
         Font font7 = FontFactory.GetFont("Arial", 26, Font.BOLD, BaseColor.Black);
         string DestinationPath = Server.MapPath("~/TempPhotos/");
-        string FilePath = DestinationPath + "\\idcardstaff.pdf";
+        string FilePath = DestinationPath + "\\idcardstaff_" + Session.SessionID + ".pdf";
         using (FileStream filestream = new FileStream(FilePath, FileMode.Create))
         {
             PdfWriter PDFWriter = PdfWriter.GetInstance(document, filestream);

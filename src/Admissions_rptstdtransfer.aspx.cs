@@ -22,7 +22,7 @@ public partial class Admissions_rptstdtransfer : System.Web.UI.Page
         {
             if (dtTransferStudents.Rows.Count > 0)
             {
-                strBuilder.Append("<div id='tblReport' style='background-color:width:1000px;White;overflow-x:scroll'>");
+                strBuilder.Append("<div id='tblReport' style='background-color:White;width:1000px;overflow-x:scroll'>");
                 string Heading = string.Empty;
                 if (transferType == "A")
                 {

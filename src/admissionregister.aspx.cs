@@ -138,7 +138,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                     // The branch name is encoded once here and reused both in the heading row and
                     // in each student's Branch cell.
                     branch = HtmlText(dr1["Branch"]);
-                    sb.Append("<tr align='left' class='reportHeading2'><td colspan='15'>" + branch + "</td></tr>");
+                    sb.Append("<tr align='left' class='reportHeading2'><td colspan='18'>" + branch + "</td></tr>");
                 }
                 foreach (DataRow dr2 in dr[j])
                 {
@@ -175,9 +175,9 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                     {
                         sb.Append("<td>Second Year</td>");
                     }
-                    // SeatType must convert to a single character. The letters C, M, S, F and D
-                    // map to the labels below.
-                    char c = Convert.ToChar(dr2["SeatType"]);
+                    // The first letter of SeatType: C, M, S, F and D map to the labels below, any
+                    // other to an empty cell.
+                    char c = Convert.ToString(dr2["SeatType"]).PadRight(1)[0];
                     if (c == 'C')
                         sb.Append("<td>Convener</td>");
                     else if (c == 'M')
@@ -188,6 +188,8 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                         sb.Append("<td>Free</td>");
                     else if (c == 'D')
                         sb.Append("<td>Double</td>");
+                    else
+                        sb.Append("<td></td>");
                     sb.Append("<td>" + HtmlText(dr2["EAMCETRank"]) + "</td>");                    
                     sb.Append("</tr>");
                     Sno++;
@@ -438,6 +440,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                     sb.Append("<td class='datacellBorder'>&nbsp;" + HtmlText(dr2["igradepoints"]) + "</td>");
 
                     percent = 0;
+                    marks = 0;
                     if (dr2["DTotalMarks"] != DBNull.Value)
                     {
                         totalMarks = Convert.ToDouble(dr2["DTotalMarks"]);
@@ -455,6 +458,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                     sb.Append("<td class='datacellBorder'>&nbsp;" + HtmlText(dr2["DInstitution"]) + "</td>");
 
                     percent = 0;
+                    marks = 0;
                     if (dr2["GTotalMarks"] != DBNull.Value)
                     {
                         totalMarks = Convert.ToDouble(dr2["GTotalMarks"]);
@@ -749,6 +753,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                     sb.Append("<td class='datacellBorder'>&nbsp;" + HtmlText(dr2["igradepoints"]) + "</td>");
 
                     percent = 0;
+                    marks = 0;
                     if (dr2["DTotalMarks"] != DBNull.Value)
                     {
                         totalMarks = Convert.ToDouble(dr2["DTotalMarks"]);
@@ -764,6 +769,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                     sb.Append("<td class='datacellBorder'>&nbsp;" + HtmlText(dr2["DInstitution"]) + "</td>");
 
                     percent = 0;
+                    marks = 0;
                     if (dr2["GTotalMarks"] != DBNull.Value)
                     {
                         totalMarks = Convert.ToDouble(dr2["GTotalMarks"]);
@@ -831,7 +837,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
         // check.
         if (ds != null && ds.Tables.Count > 0)
         {
-            string filename = "AdmissionRegister_" + _year + ".pdf";
+            string filename = "AdmissionRegister_" + _year + "_" + HttpContext.Current.Session.SessionID + ".pdf";
             // The page is 1190.16 by 841.68 points, close to A3 landscape (about 420 by 297 mm at
             // 72 points per inch). The margins are left 5, right 5, top 65 and bottom 5, and they
             // apply only to the first page. Later pages take the values set through SetMargins.
@@ -1244,12 +1250,12 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                                     // PDF is written for any branch.
                                     iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath(filePath));
                                     img.ScaleAbsolute(40f, 40f);
+                                    cell = new PdfPCell(img);
                                     cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     cell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
-                                    // The photo is added as an Image through AddCell, which
-                                    // creates its own cell for it. This is the 25th cell of the
-                                    // row.
-                                    tab.AddCell(img);
+                                    // The photo has a cell of its own, centred. This is the 25th
+                                    // cell of the row.
+                                    tab.AddCell(cell);
 
 
 

@@ -34,6 +34,11 @@ public partial class Admissions_barcode : System.Web.UI.Page
 
         Response.ContentType = "image/jpeg";
         objBitmap.Save(Response.OutputStream, ImageFormat.Jpeg);
+        objGraphics.Dispose();
+        objBitmap.Dispose();
+        objFont.Dispose();
+        objBrush.Dispose();
+        objBrushWrite.Dispose();
         }
         else
         {
@@ -45,12 +50,12 @@ public partial class Admissions_barcode : System.Web.UI.Page
         Barcode objBarcode = new Barcode();
         objBarcode.IncludeLabel = true;
 
-        // The encrypted constant is followed by the current time, for example 050312093015 at
-        // 09:30:15 on 5 March 2012. The hh pattern is a 12-hour clock, so morning and evening
-        // times give the same digits.
-        System.Drawing.Image img = objBarcode.Encode(BarcodeType.CODE128B, encQuote + CAPAdminDAL.dateNow.ToString("ddMMyyhhmmss"));
+        // The encrypted constant is followed by the current time on a 24-hour clock, for example
+        // 050312213015 at 21:30:15 on 5 March 2012.
+        System.Drawing.Image img = objBarcode.Encode(BarcodeType.CODE128B, encQuote + CAPAdminDAL.dateNow.ToString("ddMMyyHHmmss"));
         // The file is written to a fixed path and overwritten on every page load.
         img.Save(Server.MapPath("~/images/generate.Jpeg"),System.Drawing.Imaging.ImageFormat.Jpeg);
+        img.Dispose();
         }
     }
 }

@@ -64,10 +64,10 @@ public partial class Admissions_detainedstudents : System.Web.UI.Page
                     strHtml.Append("<tr align='left'><td>" + i + "</td>");
                     strHtml.Append("<td><input type='checkbox' id='chk_" + dr["StudentId"].ToString()
                                             + "_" + dr["BranchId"].ToString() + "'/></td>");
-                    strHtml.Append("<td>" + dr["RollNo"].ToString() + "</td>");
-                    strHtml.Append("<td>" + dr["StudentName"].ToString() + "</td>");
-                    strHtml.Append("<td>" + dr["Branch"].ToString() + "</td>");
-                    strHtml.Append("<td>" + dr["SemesterName"].ToString() + "</td>");
+                    strHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td>");
+                    strHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
+                    strHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["Branch"].ToString()) + "</td>");
+                    strHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["SemesterName"].ToString()) + "</td>");
 
                     DataRow[] drSemesters = dtSems.Select("SemesterId>=0");
                     strHtml.Append("<td>" + FillSemesters(drSemesters) + "</td>");
@@ -126,7 +126,7 @@ public partial class Admissions_detainedstudents : System.Web.UI.Page
             }
             
             return objAdmin.PromoteDetainedStudents(strStudentIds, strSemesterIds, strData.ToString(),
-                                                (Int32)Convert.ToInt16(Session["UserId"]));
+                                                (Int32)Convert.ToInt32(Session["UserId"]));
         }
         else
             return "SE";

@@ -75,11 +75,11 @@ public partial class Admissions_schstudents : System.Web.UI.Page
             foreach (DataRow dr in dt.Rows)
             {
                 strHtml.Append("<tr><td  class='cellBorder'>" + i + "</td>");
-                strHtml.Append("<td class='cellBorder'>" + dr["RollNo"].ToString() + "</td>");
-                strHtml.Append("<td class='cellBorder' align='left'>" + dr["StudentName"].ToString() + "</td>");
-                strHtml.Append("<td class='cellBorder' align='left'>" + dr["Caste"].ToString() + "</td>");
-                strHtml.Append("<td class='cellBorder' align='left'>" + dr["ApplicationNo"].ToString() + "&nbsp;</td>");
-                strHtml.Append("<td class='cellBorder' align='left'>" + dr["BankAcNo"].ToString() + "&nbsp;</td>");
+                strHtml.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td>");
+                strHtml.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
+                strHtml.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["Caste"].ToString()) + "</td>");
+                strHtml.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["ApplicationNo"].ToString()) + "&nbsp;</td>");
+                strHtml.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["BankAcNo"].ToString()) + "&nbsp;</td>");
                 strHtml.Append("</tr>");
                 i++;
             }

@@ -70,13 +70,14 @@ namespace CAP.Tests
             Site.AddStudent("PDF02", "PDF ECE STUDENT", branchId: 2, batch: 2094);
             var args = new { _courseId = 1, _branchId = 0, _year = 2094, _entryType = "A", arrbranchid = new[] { 1, 2, 3 },
                 arrbranch = new[] { "CSE", "ECE", "MECH" }, coursename = "B.Tech" };
-            Assert.Equal("AdmissionRegister_2094.pdf", (string)b.Ajax(Page, "printpdf", args));
+            string file = (string)b.Ajax(Page, "printpdf", args);
+            Assert.Matches("^AdmissionRegister_2094_\\w+\\.pdf$", file);
             Assert.StartsWith("%PDF", b.Get("/Download.aspx"));
 
             string root = System.AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "src", "web.config")))
                 root = Path.GetDirectoryName(root);
-            var pdf = new PdfReader(Path.Combine(root, "src", "TempPhotos", "AdmissionRegister_2094.pdf"));
+            var pdf = new PdfReader(Path.Combine(root, "src", "TempPhotos", file));
             Assert.Equal(2, pdf.NumberOfPages);
             Assert.Contains("Branch:CSE", Encoding.ASCII.GetString(pdf.GetPageContent(1)));
             string page2 = Encoding.ASCII.GetString(pdf.GetPageContent(2));

@@ -33,8 +33,10 @@ namespace CAP.Tests
             Assert.Equal("SE", (string)Site.SignIn(null).Ajax("Admissions_detainedstudents", "PromoteDetainedStudents", new { strStudentIds = promoted + ",", strSemesterIds = "11,", arrJoinDates = new[] { "20/06/2026" } }));
             Assert.Equal("", (string)b.Ajax("Admissions_detainedstudents", "PromoteDetainedStudents", new { strStudentIds = promoted + ",", strSemesterIds = "11,", arrJoinDates = new[] { "-", "20/06/2026" } }));
             Assert.Equal("11 2025", Site.Sql("select semesterid || ' ' || batch from tblrollnumbers where studentid = @p0", promoted));
+            Site.Sql("update students set studentname = 'RAO & RAO' where admissionno = 'DT-2'");
             string left = (string)b.Ajax("Admissions_detainedstudents", "ShowDetainedStudents", new { CourseId = 2 });
             Assert.Contains("DT-2", left);
+            Assert.Contains("<td>RAO &amp; RAO</td>", left);
             Assert.DoesNotContain("DT-4", left);
         }
 

@@ -48,13 +48,14 @@ namespace CAP.Tests
             int[] c = NewCourse("RPA");
             // An OC student has no sub-caste.
             Site.Sql("update students set casteid = null, caste = '' where studentid = @p0", Admit("RPA1", c, c[2], "M", 1, 1, 1, "2011-07-01"));
-            Admit("RPA2", c, c[3], "F", 2, 5, 2, "2011-07-01");
+            Site.Sql("update students set studentname = 'RAO & RAO' where studentid = @p0", Admit("RPA2", c, c[3], "F", 2, 5, 2, "2011-07-01"));
             Admit("RPA3", c, c[2], "M", 2, 5, 1, "2011-07-02");
             Assert.Contains("<option value='" + c[1] + "'>RPABR</option>", (string)b.Ajax(Report, "fillBranchesByCourse", new { crseId = c[0], CmpOrNor = 0 }));
             string html = GenReport(b, c[0], "01/07/2011", branches: c[1] + "|");
             Assert.Contains(">BRANCH</td>", html);
             Assert.Contains("RPA1", html);
             Assert.Contains("RPA2", html);
+            Assert.Contains(">RAO &amp; RAO<", html);
             // The Category cells: the category, not the sub-caste.
             Assert.Contains("<td class='cellBorder'>OC</td><td class='cellBorder'>Male</td>", html);
             Assert.Contains("<td class='cellBorder'>BC</td><td class='cellBorder'>Female</td>", html);
@@ -94,6 +95,11 @@ namespace CAP.Tests
             html = (string)b.Ajax(Report, "getCmpReport", new { category = "BC", seatType = 1, brchId = c[1], crseId = c[0], seatTypeName = "Convener", CasteId = 6 });
             Assert.Contains("<td>2011</td><td>1</td><td>0</td>", html);
             Assert.Equal("", (string)b.Ajax(Report, "getCmpReport", new { category = "BC", seatType = 0, brchId = 0, crseId = NewCourse("RPC0")[0], seatTypeName = "-All-", CasteId = 0 }));
+            // Nine years of admissions: more years than colours.
+            int[] n = NewCourse("RPN");
+            for (int year = 2001; year <= 2009; year++)
+                Admit("RPN" + year, n, n[2], "M", 1, 1, 1, year + "-07-01");
+            Assert.Contains("<td>2009</td><td>1</td><td>0</td>", (string)b.Ajax(Report, "getCmpReport", new { category = "BC", seatType = 0, brchId = 0, crseId = n[0], seatTypeName = "-All-", CasteId = 0 }));
         }
 
         [Fact]
@@ -161,8 +167,10 @@ namespace CAP.Tests
             int[] c = NewCourse("RPG");
             Site.Sql("update students set scholarship = true where studentid in (@p0, @p1)", Admit("RPG1", c, c[2], "M", 2, 5, 1, "2026-07-01"), Admit("RPG2", c, c[2], "F", 3, 3, 1, "2026-07-01"));
             Admit("RPG3", c, c[2], "M", 2, 5, 1, "2026-07-01");
+            Site.Sql("update students set studentname = 'RAO & RAO' where admissionno = 'RPG1'");
             string html = (string)b.Ajax(Scholarship, "ShowScholarshipStudents", new { CourseId = c[0], BranchId = 0, SemesterId = c[2], Course = "RPG", Branch = "", Semester = "I-I", Category = "BC", CasteId = 0, AllowPrint = true });
             Assert.True(html.Contains("RPG1") && !html.Contains("RPG2") && !html.Contains("RPG3"));
+            Assert.Contains(">RAO &amp; RAO<", html);
             Assert.Contains("CancelReport(this)", html);
             Assert.Contains("No data found !", (string)b.Ajax(Scholarship, "ShowScholarshipStudents", new { CourseId = c[0], BranchId = c[1], SemesterId = c[2], Course = "RPG", Branch = "RPGBR", Semester = "I-I", Category = "BC", CasteId = 6, AllowPrint = true }));
             Assert.Contains(">BC-A</option>", (string)b.Ajax(Scholarship, "FillCastes", new { ParentId = 2 }));
