@@ -36,17 +36,16 @@ namespace NsCAPDAL
 
         /// <summary>
         /// Admissions per year to a course (and branch): DataYear, SeatTypeData (of the seat type, 0 all)
-        /// and CategoryData (of those, the category and caste); null when the course has none.
+        /// and CategoryData (of those, the category and caste); no rows when the course has none.
         /// </summary>
         public DataTable ComparitiveAnalysis(string category, int seatType, int branchId, int courseId, int casteId)
         {
-            DataTable dt = GetDataTable(
+            return GetDataTable(
                 "select extract(year from s.doa)::int as \"DataYear\", count(*) filter (where @p1 = 0 or s.seattypeid = @p1) as \"SeatTypeData\", " +
                 "count(*) filter (where (@p1 = 0 or s.seattypeid = @p1) and (@p0 = '-All-' or c.castename = @p0) and (@p4 = 0 or s.casteid = @p4)) as \"CategoryData\" " +
                 "from students s join tblrollnumbers r on r.studentid = s.studentid left join castes c on c.casteid = s.categoryid " +
                 "where r.courseid = @p3 and (@p2 = 0 or r.branchid = @p2) and s.doa is not null group by 1 order by 1",
                 category, seatType, branchId, courseId, casteId);
-            return dt.Rows.Count > 0 ? dt : null;
         }
 
         /// <summary>Categories, branches, boys and girls of each category by branch, and courses; year and course 0 for all.</summary>
