@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="Academics_Sections.aspx.a03e30ed.cdcab7d2.cs" Inherits="Academics_Sections" Title="Sections" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="Academics_Sections.aspx.cs" Inherits="Academics_Sections" Title="Sections" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
     <script type="text/javascript">

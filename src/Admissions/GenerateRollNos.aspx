@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="GenerateRollNos.aspx.a03e30ed.cdcab7d2.cs" Inherits="GenerateRollNos" Title="Generate Roll Numbers" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="GenerateRollNos.aspx.cs" Inherits="GenerateRollNos" Title="Generate Roll Numbers" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
     <script type="text/javascript">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="ASP/Admissions_offlineadmission.2.cs" Inherits="ASP.Admissions_offlineadmission" Title="Import Students" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="ASP/Admissions_offlineadmission.aspx.cs" Inherits="ASP.Admissions_offlineadmission" Title="Import Students" %>
 <%@ Register Src="CourseBranchSemester.ascx" TagName="coursebranchsemester" TagPrefix="uc1" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="Admissions_rptdetainedlist.aspx.acce03ec.cdcab7d2.cs" Inherits="Admissions_rptdetainedlist" Title="Detained Students" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" CodeBehind="Admissions_rptdetainedlist.aspx.cs" Inherits="Admissions_rptdetainedlist" Title="Detained Students" %>
 <%@ Register Src="CourseBranchSemester.ascx" TagName="coursebranchsemester" TagPrefix="uc1" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
