@@ -36,14 +36,14 @@ public partial class Admissions_setrejoindate : System.Web.UI.Page
         // Single quotes are doubled and null roll numbers become ''. An empty array yields an
         // empty string.
         StringBuilder sb = new StringBuilder();
-        bool firstRateDone = false;
+        bool firstRollNoDone = false;
         for (int i = 0; i < arrRollNo.Length; i++)
         {
             sb.Append(""); 
-            if (!firstRateDone)
+            if (!firstRollNoDone)
             {
                 sb.Append("'" + (arrRollNo[i] ?? "").Replace("'", "''") + "'");
-                firstRateDone = true;
+                firstRollNoDone = true;
             }
             else
             {
@@ -79,7 +79,7 @@ public partial class Admissions_setrejoindate : System.Web.UI.Page
             if (System.IO.File.Exists(filename))
             {
                 DataTable dsExcel = new DataTable();
-                DataTable dtDistinctBatch = new DataTable();
+                DataTable dtDistinctDates = new DataTable();
 
                 string sql = string.Empty;
 
@@ -104,30 +104,30 @@ public partial class Admissions_setrejoindate : System.Web.UI.Page
                     DataView dv = dsExcel.DefaultView;
                     // Distinct rejoin dates drive the loop, so each date needs one save call for
                     // all of its roll numbers.
-                    dtDistinctBatch = dv.ToTable(true, new string[] { "rejoindate" });
+                    dtDistinctDates = dv.ToTable(true, new string[] { "rejoindate" });
                 }
 
-                if (dtDistinctBatch.Rows.Count > 0)
+                if (dtDistinctDates.Rows.Count > 0)
                 {
                     CAPAdminDAL objCapAdminDAL = new CAPAdminDAL();
                     string rejoindate = string.Empty;
 
-                    foreach (DataRow drSelectedRollNo in dtDistinctBatch.Rows)
+                    foreach (DataRow drDate in dtDistinctDates.Rows)
                     {
 
 
-                        rejoindate = drSelectedRollNo["rejoindate"].ToString();
+                        rejoindate = drDate["rejoindate"].ToString();
 
                         DataRow[] drArr = dsExcel.Select("rejoindate='" + rejoindate.Replace("'", "''") + "'");
 
                         StringBuilder sb = new StringBuilder();
-                        bool firstRateDone = false;
+                        bool firstRollNoDone = false;
                         foreach (DataRow dr in drArr)
                         {
-                            if (!firstRateDone)
+                            if (!firstRollNoDone)
                             {
                                 sb.Append("'" + dr["rollno"].ToString().Replace("'", "''") + "'");
-                                firstRateDone = true;
+                                firstRollNoDone = true;
                             }
                             else
                             {

@@ -80,7 +80,7 @@ namespace ASP {
                             // Get Occupation
                             string Occupation = ((dr["Occupation"] != System.DBNull.Value) ? dr["Occupation"].ToString() : "");
                             // Get Income
-                            double Income = ((dr["Income"] != System.DBNull.Value) ? System.Convert.ToDouble(dr["Income"]) : ((double)(0)));
+                            double Income = ((dr["Income"] != System.DBNull.Value) ? System.Convert.ToDouble(dr["Income"]) : 0);
                             // Get DateOfBirth
                             string DOB = dr["DateOfBirth"].ToString();
                             System.DateTime dofBirth = default(System.DateTime);
@@ -265,7 +265,7 @@ namespace ASP {
                             // Get Occupation
                             string Occupation = ((dr["Occupation"] != System.DBNull.Value) ? dr["Occupation"].ToString() : "");
                             // Get Income
-                            double Income = ((dr["Income"] != System.DBNull.Value) ? System.Convert.ToDouble(dr["Income"]) : ((double)(0)));
+                            double Income = ((dr["Income"] != System.DBNull.Value) ? System.Convert.ToDouble(dr["Income"]) : 0);
                             // Get DateOfBirth
                             string DOB = dr["DateOfBirth"].ToString();
                             System.DateTime dofBirth = default(System.DateTime);
@@ -703,7 +703,7 @@ namespace ASP {
                     string GuardianName = dr["GurdianName"].ToString().Trim();
                     string GPhoneNo = dr["GurdianPhoneNo"].ToString().Trim();
                     string GAddress = dr["GurdianAddress"].ToString().Trim();
-                    double Income = ((double)(0));
+                    double Income = 0;
                     if ((GPhoneNo.Length > 15)) {
                         GPhoneNo = GPhoneNo.Substring(0, 15);
                     }
@@ -722,8 +722,8 @@ namespace ASP {
                     #endregion
 
                     #region " Address Data Excel Data "
-                    // Variables with the P prefix read the C columns, and the plain names read the
-                    // P columns. The call below follows that mapping.
+                    // The plain names read the P (permanent) columns, and the C names read the
+                    // C (correspondence) columns.
                     string DoorNo = dr["PDoorNo"].ToString().Trim();
                     string Street = dr["PStreet"].ToString().Trim();
                     string Village = dr["PVillage"].ToString().Trim();
@@ -731,13 +731,13 @@ namespace ASP {
                     string District = dr["Pdistrict"].ToString().Trim();
                     string State = dr["PState"].ToString().Trim();
                     string Pin = dr["PPin"].ToString().Trim();
-                    string PDoorNo = dr["CDoorNo"].ToString().Trim();
-                    string PStreet = dr["CStreet"].ToString().Trim();
-                    string PVillage = dr["CVillage"].ToString().Trim();
-                    string PMandal = dr["CMandal"].ToString().Trim();
-                    string PDistrict = dr["CDistrict"].ToString().Trim();
-                    string PState = dr["CState"].ToString().Trim();
-                    string PPin = dr["CPin"].ToString().Trim();
+                    string CDoorNo = dr["CDoorNo"].ToString().Trim();
+                    string CStreet = dr["CStreet"].ToString().Trim();
+                    string CVillage = dr["CVillage"].ToString().Trim();
+                    string CMandal = dr["CMandal"].ToString().Trim();
+                    string CDistrict = dr["CDistrict"].ToString().Trim();
+                    string CState = dr["CState"].ToString().Trim();
+                    string CPin = dr["CPin"].ToString().Trim();
                     // Save All Student Address data;
                     System.Text.StringBuilder PAddress = new System.Text.StringBuilder();
                     System.Text.StringBuilder CAddress = new System.Text.StringBuilder();
@@ -765,26 +765,26 @@ namespace ASP {
                     if ((Pin != "")) {
                         PAddress.Append(Pin);
                     }
-                    if ((PDoorNo != "")) {
-                        CAddress.Append(PDoorNo + "\r\n");
+                    if ((CDoorNo != "")) {
+                        CAddress.Append(CDoorNo + "\r\n");
                     }
-                    if ((PStreet != "")) {
-                        CAddress.Append(PStreet + "\r\n");
+                    if ((CStreet != "")) {
+                        CAddress.Append(CStreet + "\r\n");
                     }
-                    if ((PVillage != "")) {
-                        CAddress.Append(PVillage + "\r\n");
+                    if ((CVillage != "")) {
+                        CAddress.Append(CVillage + "\r\n");
                     }
-                    if ((PMandal != "")) {
-                        CAddress.Append(PMandal + "\r\n");
+                    if ((CMandal != "")) {
+                        CAddress.Append(CMandal + "\r\n");
                     }
-                    if ((PDistrict != "")) {
-                        CAddress.Append(PDistrict + "\r\n");
+                    if ((CDistrict != "")) {
+                        CAddress.Append(CDistrict + "\r\n");
                     }
-                    if ((PState != "")) {
-                        CAddress.Append(PState + "\r\n");
+                    if ((CState != "")) {
+                        CAddress.Append(CState + "\r\n");
                     }
-                    if ((PPin != "")) {
-                        CAddress.Append(PPin);
+                    if ((CPin != "")) {
+                        CAddress.Append(CPin);
                     }
                     // The single PAddress or CAddress column is used only when no separate part
                     // was filled.
@@ -794,7 +794,7 @@ namespace ASP {
                     if ((CAddress.Length == 0)) {
                         CAddress.Append(dr["CAddress"].ToString());
                     }
-                    retMsg = admnDAL.UpdateStudentAddress(StudentId, DoorNo, Street, 0, 0, 0, 0, Pin, PDoorNo, PStreet, 0, 0, 0, 0, PPin, State, District, Mandal, Village, PState, PDistrict, PMandal, PVillage, PAddress.ToString(), CAddress.ToString(), chrStudentType);
+                    retMsg = admnDAL.UpdateStudentAddress(StudentId, DoorNo, Street, 0, 0, 0, 0, Pin, CDoorNo, CStreet, 0, 0, 0, 0, CPin, State, District, Mandal, Village, CState, CDistrict, CMandal, CVillage, PAddress.ToString(), CAddress.ToString(), chrStudentType);
                     if ((retMsg != "")) {
                         retMsg = (RollNo + ("-Address Data:" + retMsg));
                         break;
@@ -832,7 +832,7 @@ namespace ASP {
                     string Int_InstituteName = dr["InterCollege"].ToString().Trim();
                     int Int_MaxMarks = 0;
                     double Int_Marks = 0;
-                    double Int_Gmarks = 0;
+                    double Int_Per = 0;
                     if (int.TryParse(dr["InterMaxMarks"].ToString().Trim(), out Int_MaxMarks)) {
                         Int_MaxMarks = System.Convert.ToInt16(dr["InterMaxMarks"].ToString().Trim());
                     }
@@ -840,7 +840,7 @@ namespace ASP {
                         Int_Marks = System.Convert.ToDouble(dr["InterObtainedMarks"].ToString().Trim());
                     }
                     if ((Int_MaxMarks > 0)) {
-                        Int_Gmarks = ((Int_Marks / Int_MaxMarks) * 100);
+                        Int_Per = ((Int_Marks / Int_MaxMarks) * 100);
                     }
                     string Drg_RegdNo = dr["DegreeRegNo"].ToString().Trim();
                     string Drg_Board = dr["DegreeUniv"].ToString().Trim();
@@ -879,8 +879,8 @@ namespace ASP {
                             Dip_Marks = System.Convert.ToDouble(dr["DiplomaObtainedMarks"].ToString().Trim());
                         }
                     }
-                    double TSC_Grade = ((double)(0));
-                    double Int_Grade = ((double)(0));
+                    double TSC_Grade = 0;
+                    double Int_Grade = 0;
                     // Empty grade cells stay 0. Any other value must parse as a number or the
                     // import stops.
                     if ((dr["tenthgrade"].ToString().Trim() != string.Empty)) {
@@ -892,7 +892,7 @@ namespace ASP {
                     string TSC_GradeLetter = dr["tenthgradeletter"].ToString().Trim();
                     string Int_GradeLetter = dr["intergradeletter"].ToString().Trim();
                     // Save Student Acadamical Record Data;
-                    retMsg = admnDAL.UpdateStudentAcadamicRecord(StudentId, TSC_HTNo, TSC_Board, TSC_YOP, TSC_InstituteName, TSC_MaxMarks, TSC_Marks, TSC_Per, Int_HTNo, Int_Board, Int_YOP, Int_InstituteName, Int_MaxMarks, Int_Marks, Int_Gmarks, Dip_RegdNo, Dip_Board, Dip_YOP, Dip_InstituteName, Dip_MaxMarks, Dip_Marks, Drg_RegdNo, Drg_Board, Drg_YOP, Drg_InstituteName, Drg_MaxMarks, Drg_Marks, chrStudentType, TSC_Grade, Int_Grade, TSC_GradeLetter, Int_GradeLetter);
+                    retMsg = admnDAL.UpdateStudentAcadamicRecord(StudentId, TSC_HTNo, TSC_Board, TSC_YOP, TSC_InstituteName, TSC_MaxMarks, TSC_Marks, TSC_Per, Int_HTNo, Int_Board, Int_YOP, Int_InstituteName, Int_MaxMarks, Int_Marks, Int_Per, Dip_RegdNo, Dip_Board, Dip_YOP, Dip_InstituteName, Dip_MaxMarks, Dip_Marks, Drg_RegdNo, Drg_Board, Drg_YOP, Drg_InstituteName, Drg_MaxMarks, Drg_Marks, chrStudentType, TSC_Grade, Int_Grade, TSC_GradeLetter, Int_GradeLetter);
                     if ((retMsg != "")) {
                         retMsg = (RollNo + ("-Acadamic Record Data:" + retMsg));
                         break;
