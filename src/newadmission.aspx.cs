@@ -427,8 +427,7 @@ public partial class Admissions_newadmission : System.Web.UI.Page
         string fileName = Path.Combine(Server.MapPath("..\\StudentPhotos"), strImgName);
 
         DeleteTempImage(fileName);
-        string Thumbnail = GenerateThumbNail(filePath, fileName, ImageFormat.Jpeg);
-        return Thumbnail;
+        return GenerateThumbNail(filePath, fileName, ImageFormat.Jpeg);
     }
     public string GenerateThumbNail(string sPhysicalPath, string sThumbNailFilePath, ImageFormat oFormat)
     {
@@ -472,9 +471,8 @@ public partial class Admissions_newadmission : System.Web.UI.Page
     public DataTable FindStudent(string rollNo)
     {
         objDal = new CAPAdminDAL();
-        string categories = "";
-        DataTable dt = objDal.GetStudentDetails(rollNo, ref categories);
-        return dt;
+        string message = "";
+        return objDal.GetStudentDetails(rollNo, ref message);
     }
 
     [Ajax.AjaxMethod]
@@ -660,10 +658,10 @@ public partial class Admissions_newadmission : System.Web.UI.Page
         iTextSharp.text.Document doc = new iTextSharp.text.Document(new iTextSharp.text.Rectangle(594.9f, 841.35f), 40, 14, 14.16f, 14.16f);
 
         
-        BaseFont ms_sans_serif =iTextSharp.text.pdf.BaseFont.CreateFont("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
-        iTextSharp.text.Font GetFont = new iTextSharp.text.Font(ms_sans_serif, 10f);
+        BaseFont baseFont =iTextSharp.text.pdf.BaseFont.CreateFont("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
+        iTextSharp.text.Font GetFont = new iTextSharp.text.Font(baseFont, 10f);
 
-        iTextSharp.text.Font GetFont2 = new iTextSharp.text.Font(ms_sans_serif, 10f, iTextSharp.text.Font.BOLD);
+        iTextSharp.text.Font GetFont2 = new iTextSharp.text.Font(baseFont, 10f, iTextSharp.text.Font.BOLD);
         iTextSharp.text.FontFactory.GetFont("Times-Roman", 18, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
         iTextSharp.text.Font docHd1 = iTextSharp.text.FontFactory.GetFont("Arial", 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
         iTextSharp.text.FontFactory.GetFont("Arial", 16, iTextSharp.text.Font.UNDERLINE, iTextSharp.text.BaseColor.Black);
