@@ -617,9 +617,9 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
             // pagecountPerTable counts the rows on the current page block, where both branch
             // headings and student rows count. It is 0 when no block is open.
             int pagecountPerTable = 0;
-            // tableopend is true while no block is open, and false while a block is open and still
+            // tableClosed is true while no block is open, and false while a block is open and still
             // needs closing.
-            bool tableopend = true;
+            bool tableClosed = true;
             for (j = 0; j < branches; j++)
             {
                 Sno = 1;
@@ -632,7 +632,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                     sb.Append("<table cellspacing='0' cellpadding='2' border='0'>");
                     sb.Append(filestring.ToString());
                     pagecountPerTable++;
-                    tableopend = false;
+                    tableClosed = false;
                 }
                 if (dtB.Rows.Count > j)
                 {
@@ -655,7 +655,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                         sb.Append("<div style='width:415mm;height:290mm;page-break-after:always'>");
                         sb.Append("<table cellspacing='0' cellpadding='2' border='0'>");
                         sb.Append(filestring.ToString());
-                        tableopend = false;
+                        tableClosed = false;
                     }
 
                     sb.Append("<tr  align='left'>");
@@ -806,13 +806,13 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                         pagecountPerTable = 0;
                         sb.Append("</table>");
                         sb.Append("</div>");
-                        tableopend = true;
+                        tableClosed = true;
                     }
                 }
             }
             // This closes a final page block that did not reach the row limit, so the table and
             // the div are left balanced.
-            if (!tableopend)
+            if (!tableClosed)
             {
                 sb.Append("</table>");
                 sb.Append("</div>");
@@ -863,13 +863,12 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                         // "arreporthead" session value is set before document.Open so it is
                         // already in place when the first page starts.
                         HttpContext.Current.Session["arreporthead"] = "Program:" + coursename + "      Branch:" + arrbranch[0];
-                        PdfWriter tmpwriter = writer;
                         ITextEvents objHrd = new ITextEvents();
                         objHrd.AcdYear = _year;
                         // objHrd is attached as the writer's page event handler before Open, so it
                         // is registered before the first page begins. It receives the year through
                         // AcdYear.
-                        tmpwriter.PageEvent = objHrd;
+                        writer.PageEvent = objHrd;
                         document.Open();
                         // Margins set after Open take effect from the next page onward, not the
                         // page already open.
@@ -918,7 +917,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
 
                                     headercell = new PdfPCell(logo);
                                     headercell.Border = iTextSharp.text.Rectangle.NO_BORDER;
-                                    headercell.HorizontalAlignment = 1;
+                                    headercell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     headercell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                                     headercell.PaddingBottom = 5;
                                     header.AddCell(headercell);
@@ -929,7 +928,7 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                                     // every later cell into the wrong column.
                                     headercell = new PdfPCell(new Phrase("", NORMAL));
                                     headercell.Border = iTextSharp.text.Rectangle.NO_BORDER;
-                                    headercell.HorizontalAlignment = 1;
+                                    headercell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     header.AddCell(headercell);
 
                                     // The academic year is printed as the start year and the last
@@ -938,24 +937,24 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                                     // least four characters, or it throws.
                                     headercell = new PdfPCell(new Phrase("COLLEGE ADMISSION REGISTER FOR THE ACADEMIC YEAR " + _year + " - " + (_year + 1).ToString().Substring(2, 2), BOLDULHEADREPORT));
                                     headercell.Border = iTextSharp.text.Rectangle.NO_BORDER;
-                                    headercell.HorizontalAlignment = 1;
+                                    headercell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     header.AddCell(headercell);
 
                                     // The page label here is the fixed text "Page No.: 1" and does
                                     // not change.
                                     headercell = new PdfPCell(new Phrase("Page No.: 1", NORMAL));
                                     headercell.Border = iTextSharp.text.Rectangle.NO_BORDER;
-                                    headercell.HorizontalAlignment = 1;
+                                    headercell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     header.AddCell(headercell);
 
                                     headercell = new PdfPCell(new Phrase("Program:" + coursename + "      Branch:" + arrbranch[k], BOLDULHEADREPORT));
                                     headercell.Border = iTextSharp.text.Rectangle.NO_BORDER;
-                                    headercell.HorizontalAlignment = 1;
+                                    headercell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     header.AddCell(headercell);
 
                                     headercell = new PdfPCell(new Phrase("", NORMAL));
                                     headercell.Border = iTextSharp.text.Rectangle.NO_BORDER;
-                                    headercell.HorizontalAlignment = 1;
+                                    headercell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                                     header.AddCell(headercell);
 
                                     document.Add(header);
@@ -965,8 +964,8 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
 
 
 
-                                // There are 25 relative column widths, one for each of the 24
-                                // header cells added below plus the photo column. The data loop
+                                // There are 25 relative column widths, one for each of the 25
+                                // header cells added below, the last being the photo column. The data loop
                                 // must add exactly 25 cells per student, or rows wrap into the
                                 // next row's columns.
                                 PdfPTable tab = new PdfPTable(new float[] { 25.58f , 39f , 46.58f , 74.58f , 69.58f , 46.58f , 20.58f , 29.58f , 29.58f , 39.58f , 39.58f , 30.58f , 30.58f , 46.58f , 106.58f ,
@@ -1274,12 +1273,12 @@ public partial class Admissions_admissionregister : System.Web.UI.Page
                         document.Close();
 
                         byte[] bytes = msRpt.ToArray();
-                        // FileMode.Create overwrites any existing file. The file name depends only
-                        // on the year, so every export for the same year replaces the previous
-                        // file in TempPhotos.
+                        // FileMode.Create overwrites any existing file. The file name depends on
+                        // the year and the session, so a later export for the same year in the same
+                        // session replaces the previous file in TempPhotos.
                         using (FileStream fs = new FileStream(path, FileMode.Create))
                         {
-                            fs.Write(bytes, 0, (int)bytes.Length);
+                            fs.Write(bytes, 0, bytes.Length);
                         }
                     }
                 }
