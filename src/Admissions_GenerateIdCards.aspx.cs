@@ -219,7 +219,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                             strdv.Append("<tr>");
                             strdv.Append("<td style='background-image:url(../images/HostelIDCard/HostelIDCard_04.jpg);width:121px; height:102px; background-repeat:no-repeat;' align='center' valign='middle'>");
                             General objPath = new General();
-                            strdv.Append("<img src='" + objPath.RetunStudentPhotoPath(dr["Rollno"].ToString().ToString(), dr["studentid"].ToString()) + "' alt='' width='105' height='105'/>");
+                            strdv.Append("<img src='" + objPath.RetunStudentPhotoPath(dr["Rollno"].ToString(), dr["studentid"].ToString()) + "' alt='' width='105' height='105'/>");
                             strdv.Append("</td>");
                             strdv.Append("<td colspan='2' style='background-image:url(../images/HostelIDCard/HostelIDCard_05.jpg);width:279px; height:102px; background-repeat:no-repeat;'>");
                             strdv.Append("<table width='100%' border='0' cellspacing='0' cellpadding='0'>");
@@ -314,7 +314,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                             strdv.Append("<tr>");
                             strdv.Append("<td style='background-image:url(../images/TransportIdCard/TransportIdCard_04.jpg); width:121px; height:102px; background-repeat:no-repeat;' align='center' valign='middle'>");
                             General objPath = new General();
-                            strdv.Append("<img src='" + objPath.RetunStudentPhotoPath(dr["Rollno"].ToString().ToString(), dr["studentid"].ToString()) + "' alt='' width='105' height='105'/>");
+                            strdv.Append("<img src='" + objPath.RetunStudentPhotoPath(dr["Rollno"].ToString(), dr["studentid"].ToString()) + "' alt='' width='105' height='105'/>");
                             strdv.Append("</td>");
                             strdv.Append("<td colspan='2' style='background-image:url(../images/TransportIdCard/TransportIdCard_05.jpg); width:279px; height:102px; background-repeat:no-repeat;'>");
                             strdv.Append("<table width='100%' border='0' cellspacing='0' cellpadding='0'>");
@@ -422,10 +422,10 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
         if (routeId > 0)
         {
             objStores = new CAPStoresDAL();
-            DataTable dtRooms = objStores.GetHaltsByRoute(routeId);
-            if (dtRooms != null)
+            DataTable dtHalts = objStores.GetHaltsByRoute(routeId);
+            if (dtHalts != null)
             {
-                foreach (DataRow drr in dtRooms.Rows)
+                foreach (DataRow drr in dtHalts.Rows)
                 {
                     strR.Append("<option value='" + drr["haltid"].ToString() + "'>" + drr["halt"].ToString() + "</option>");
                 }
@@ -468,7 +468,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                     Image GIF = Image.GetInstance(Server.MapPath("~//images/StudentIdCard/student.png"));
                     PdfPCell celll = new PdfPCell(GIF);
                     celll.Border = 0;
-                    celll.HorizontalAlignment = 1;
+                    celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                     GIF.ScaleToFit(762, 484.5f);
                     GIF.Alignment = Image.UNDERLYING;
                     GIF.SetAbsolutePosition(0, 0);
@@ -495,7 +495,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                     cell.Border = 0;
                     cell.Rotation = 90;
                     cell.HorizontalAlignment = 6;
-                    cell.VerticalAlignment = 5;
+                    cell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                     cell.Rowspan = 9;
                     tblIDCard.AddCell(cell);
 
@@ -535,15 +535,15 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                     tblIDCard.AddCell(cell);
                     cell = new PdfPCell(new Phrase("  " + dr["course"].ToString(), font6));
                     cell.Border = 0;
-                    cell.HorizontalAlignment = 1;
-                    cell.VerticalAlignment = 6;
+                    cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
+                    cell.VerticalAlignment = PdfPCell.ALIGN_BOTTOM;
                     tblIDCard.AddCell(cell);
                     //RollNo
                     cell = new PdfPCell(new Phrase(dr["rollno"].ToString(), font3));
                     cell.Border = 0;
                     cell.Colspan = 2;
                     cell.FixedHeight = 35f;
-                    cell.VerticalAlignment = 6;
+                    cell.VerticalAlignment = PdfPCell.ALIGN_BOTTOM;
                     tblIDCard.AddCell(cell);
                     //Branch
                     cell = new PdfPCell(new Phrase(string.Empty, font1));
@@ -551,15 +551,15 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                     tblIDCard.AddCell(cell);
                     cell = new PdfPCell(new Phrase("  " + dr["branch"].ToString(), font2));
                     cell.Border = 0;
-                    cell.HorizontalAlignment = 1;
-                    cell.VerticalAlignment = 6;
+                    cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
+                    cell.VerticalAlignment = PdfPCell.ALIGN_BOTTOM;
                     tblIDCard.AddCell(cell);
                     //Name
                     cell = new PdfPCell(new Phrase((dr["studentname"]).ToString(), font4));
                     cell.Border = 0;
                     cell.Colspan = 2;
                     cell.FixedHeight = 28.5f;
-                    cell.VerticalAlignment = 6;
+                    cell.VerticalAlignment = PdfPCell.ALIGN_BOTTOM;
                     tblIDCard.AddCell(cell);
                     //Empty
                     cell = new PdfPCell(new Phrase(string.Empty, font1));
@@ -763,7 +763,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 Image GIF = Image.GetInstance(Server.MapPath("~//images/StudentIdCard/transport.jpg"));
                 PdfPCell celll = new PdfPCell(GIF);
                 celll.Border = 0;
-                celll.HorizontalAlignment = 1;
+                celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 GIF.ScaleToFit(762, 484.5f);
                 GIF.Alignment = Image.UNDERLYING;
                 GIF.SetAbsolutePosition(0, 0);
@@ -787,8 +787,8 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 GIF.ScaleAbsolute(161.5f, 198);
                 celll = new PdfPCell(GIF);
                 celll.Border = 0;
-                celll.VerticalAlignment = 5;
-                celll.HorizontalAlignment = 1;
+                celll.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
+                celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
 
                 celll.Rowspan = 6;
                 tblIDCard.AddCell(celll);
@@ -796,12 +796,12 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 cell = new PdfPCell(new Phrase("ID:", font1));
                 cell.Border = 0;
                 cell.FixedHeight = 40;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase(dr["rollno"].ToString(), font3));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
                 tblIDCard.AddCell(cell);
 
@@ -812,72 +812,72 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 pTemp.Add(cTemp2);
                 celll = new PdfPCell(pTemp);
                 celll.Border = 0;
-                celll.HorizontalAlignment = 1;
-                celll.VerticalAlignment = 5;
+                celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
+                celll.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                 celll.Rotation = 90;
                 celll.Rowspan = 6;
                 tblIDCard.AddCell(celll);
                 cell = new PdfPCell(new Phrase("Name:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
 
                 tblIDCard.AddCell(cell);
                 string name = dr["studentname"].ToString();
                 cell = new PdfPCell(new Phrase((name), font4));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase("Stage:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 35;
 
                 tblIDCard.AddCell(cell);
                 string halt = dr["halt"].ToString();
                 cell = new PdfPCell(new Phrase((halt), font5));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 35;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase("Route:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
 
                 tblIDCard.AddCell(cell);
                 string routeno = dr["routeno"].ToString();
                 cell = new PdfPCell(new Phrase((routeno), font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase("Mobile:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
 
                 tblIDCard.AddCell(cell);
                 string mobile = dr["fathermobilenumber"].ToString() == string.Empty ? dr["mothermobilenumber"].ToString() : dr["fathermobilenumber"].ToString();
                 cell = new PdfPCell(new Phrase((mobile), font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
                 tblIDCard.AddCell(cell);
 
                 string currentYear = General.AcadamicYear;
                 cell = new PdfPCell(new Phrase("Ac Year:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
                 tblIDCard.AddCell(cell);
                 cell = new PdfPCell(new Phrase(currentYear, font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
                 tblIDCard.AddCell(cell);
 
@@ -892,7 +892,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 PdfPTable tblBarcode = new PdfPTable(new float[] { 500, 262 });
                 cell = new PdfPCell(GIF);
                 cell.Border = 0;
-                cell.HorizontalAlignment = 1;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 tblBarcode.AddCell(cell);
                 cell = new PdfPCell(new Phrase(string.Empty, font2));
                 cell.Border = 0;
@@ -953,7 +953,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 Image GIF = Image.GetInstance(Server.MapPath("~//images/StudentIdCard/transport.jpg"));
                 PdfPCell celll = new PdfPCell(GIF);
                 celll.Border = 0;
-                celll.HorizontalAlignment = 1;
+                celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 GIF.ScaleToFit(762, 484.5f);
                 GIF.Alignment = Image.UNDERLYING;
                 GIF.SetAbsolutePosition(0, 0);
@@ -977,8 +977,8 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 GIF.ScaleAbsolute(161.5f, 198);
                 celll = new PdfPCell(GIF);
                 celll.Border = 0;
-                celll.VerticalAlignment = 5;
-                celll.HorizontalAlignment = 1;
+                celll.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
+                celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
 
                 celll.Rowspan = 6;
                 tblIDCard.AddCell(celll);
@@ -986,12 +986,12 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 cell = new PdfPCell(new Phrase("ID:", font1));
                 cell.Border = 0;
                 cell.FixedHeight = 40;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase(dr["rollno"].ToString(), font3));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
                 tblIDCard.AddCell(cell);
 
@@ -1002,72 +1002,72 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 pTemp.Add(cTemp2);
                 celll = new PdfPCell(pTemp);
                 celll.Border = 0;
-                celll.HorizontalAlignment = 1;
-                celll.VerticalAlignment = 5;
+                celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
+                celll.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                 celll.Rotation = 90;
                 celll.Rowspan = 6;
                 tblIDCard.AddCell(celll);
                 cell = new PdfPCell(new Phrase("Name:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
 
                 tblIDCard.AddCell(cell);
                 string name = dr["studentname"].ToString();
                 cell = new PdfPCell(new Phrase((name), font4));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase("Hostel:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 35;
 
                 tblIDCard.AddCell(cell);
-                string halt = dr["hostelname"].ToString();
-                cell = new PdfPCell(new Phrase((halt), font5));
+                string hostelName = dr["hostelname"].ToString();
+                cell = new PdfPCell(new Phrase((hostelName), font5));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 35;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase("Room:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
 
                 tblIDCard.AddCell(cell);
-                string routeno = dr["roomno"].ToString();
-                cell = new PdfPCell(new Phrase((routeno), font1));
+                string roomNo = dr["roomno"].ToString();
+                cell = new PdfPCell(new Phrase((roomNo), font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
                 tblIDCard.AddCell(cell);
 
                 cell = new PdfPCell(new Phrase("Mobile:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
 
                 tblIDCard.AddCell(cell);
                 string mobile = dr["fathermobilenumber"].ToString() == string.Empty ? dr["mothermobilenumber"].ToString() : dr["fathermobilenumber"].ToString();
                 cell = new PdfPCell(new Phrase((mobile), font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 40;
                 tblIDCard.AddCell(cell);
 
                 string currentYear = General.AcadamicYear;
                 cell = new PdfPCell(new Phrase("Ac Year:", font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
                 tblIDCard.AddCell(cell);
                 cell = new PdfPCell(new Phrase(currentYear, font1));
                 cell.Border = 0;
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 cell.FixedHeight = 38.25f;
                 tblIDCard.AddCell(cell);
 
@@ -1083,7 +1083,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                 PdfPTable tblBarcode = new PdfPTable(new float[] { 500, 262 });
                 cell = new PdfPCell(GIF);
                 cell.Border = 0;
-                cell.HorizontalAlignment = 1;
+                cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 tblBarcode.AddCell(cell);
                 cell = new PdfPCell(new Phrase(string.Empty, font2));
                 cell.Border = 0;
@@ -1145,7 +1145,7 @@ public partial class Admissions_GenerateIdCards : System.Web.UI.Page
                     Image GIF = Image.GetInstance(Server.MapPath("~//images/StudentIdCard/staff.png"));
                     PdfPCell celll = new PdfPCell(GIF);
                     celll.Border = 0;
-                    celll.HorizontalAlignment = 1;
+                    celll.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                     GIF.ScaleToFit(478.5f, 760);
                     GIF.Alignment = Image.UNDERLYING;
                     GIF.SetAbsolutePosition(0, 0);
