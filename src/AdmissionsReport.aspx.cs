@@ -51,7 +51,7 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
             ddlCCourse.DataSource = dtcCourses[0];
             ddlCCourse.DataBind();
             
-            DataTable dtbl=(DataTable)dtcCourses[0];
+            DataTable dtbl=dtcCourses[0];
             DataRow dr=dtbl.NewRow();
             dr["CourseName"] = "-All-";
             dr["CourseId"] = 0;
@@ -63,7 +63,7 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
             
             ddlCatCourse.Attributes.Add("onchange", "_onCatCourseChange()");
 
-            DataTable dtblCaste=(DataTable)dalReport.GetCastes();
+            DataTable dtblCaste=dalReport.GetCastes();
 
             DataRow drr= dtblCaste.NewRow();
             drr["CasteId"] = 0;
@@ -85,21 +85,21 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
 
             ddlCatyear.Attributes.Add("onchange", "_onCatCourseChange()");
 
-            dtblCaste = (DataTable)dalReport.ShowSeatTypes();
+            DataTable dtblSeatTypes = dalReport.ShowSeatTypes();
 
-            drr = dtblCaste.NewRow();
+            drr = dtblSeatTypes.NewRow();
             drr["SeatType"] = "-All-";
             drr["SeatTypeValue"] = 0;
-            dtblCaste.Rows.InsertAt(drr, 0);
+            dtblSeatTypes.Rows.InsertAt(drr, 0);
             
             ddlCSeatType.DataTextField = "SeatType";
             ddlCSeatType.DataValueField = "SeatTypeValue";
-            ddlCSeatType.DataSource = dtblCaste;
+            ddlCSeatType.DataSource = dtblSeatTypes;
             ddlCSeatType.DataBind();
 
             ddlSeatType.DataTextField = "SeatType";
             ddlSeatType.DataValueField = "SeatTypeValue";
-            ddlSeatType.DataSource = dtblCaste;
+            ddlSeatType.DataSource = dtblSeatTypes;
             ddlSeatType.DataBind();
 
             ddlYear.SelectedIndex = 0;
@@ -283,69 +283,68 @@ public partial class Admissions_AdmissionsReport : System.Web.UI.Page, System.We
             ge.RenderControl(wwt);
             ge.Style.Add("display", "none");
             #region Chart
-            DataTable avgData = new DataTable();
-            avgData.Columns.Add("TypesOfData", typeof(System.String));
+            DataTable chartData = new DataTable();
+            chartData.Columns.Add("TypesOfData", typeof(System.String));
             foreach (DataRow dr in dtb.Rows)
             {
-                avgData.Columns.Add(dr["DataYear"].ToString(), typeof(System.String));
+                chartData.Columns.Add(dr["DataYear"].ToString(), typeof(System.String));
             }
-            bool ck = true;
+            bool isFirstColumn = true;
             foreach (DataColumn dc in dtb.Columns)
             {
-                if (ck != true)
+                if (isFirstColumn != true)
                 {
-                    DataRow dr = avgData.NewRow();
+                    DataRow dr = chartData.NewRow();
                     dr["TypesOfData"] = dc.ColumnName;
                     foreach (DataRow dr1 in dtb.Rows)
                     {
                         dr[dr1["DataYear"].ToString()] = dr1[dc.ColumnName].ToString();
                     }
-                    avgData.Rows.Add(dr);
+                    chartData.Rows.Add(dr);
                 }
                 else
                 {
-                    ck = false;
+                    isFirstColumn = false;
                 }
             }
-            ChartControl ChartAveragePricing = new ChartControl();
-            ChartAveragePricing.ID = "chrtCntrl";
-            ChartAveragePricing.Width = (Unit)(175 * dtb.Rows.Count);
-            ChartAveragePricing.Height = 400;
-            ChartAveragePricing.AlternateText = "Student Data";
-            ChartAveragePricing.XTitle.Text = "Seat Types";
-            ChartAveragePricing.YTitle.Text = "No. of Seats";
-            StringFormat stringFormat = new StringFormat(StringFormatFlags.DirectionVertical);
-            ChartAveragePricing.YTitle.StringFormat = stringFormat;
-            ChartAveragePricing.YValuesInterval = 50;
-            ChartAveragePricing.ShowTitlesOnBackground = true;
-            ChartAveragePricing.YTitle.StringFormat.Alignment = StringAlignment.Center;
-            ChartAveragePricing.XTitle.StringFormat.Alignment = StringAlignment.Center;
-            ChartAveragePricing.ChartTitle.Text = "Students Admission Chart";
+            ChartControl chartAdmissions = new ChartControl();
+            chartAdmissions.ID = "chrtCntrl";
+            chartAdmissions.Width = 175 * dtb.Rows.Count;
+            chartAdmissions.Height = 400;
+            chartAdmissions.AlternateText = "Student Data";
+            chartAdmissions.XTitle.Text = "Seat Types";
+            chartAdmissions.YTitle.Text = "No. of Seats";
+            chartAdmissions.YTitle.StringFormat = new StringFormat(StringFormatFlags.DirectionVertical);
+            chartAdmissions.YValuesInterval = 50;
+            chartAdmissions.ShowTitlesOnBackground = true;
+            chartAdmissions.YTitle.StringFormat.Alignment = StringAlignment.Center;
+            chartAdmissions.XTitle.StringFormat.Alignment = StringAlignment.Center;
+            chartAdmissions.ChartTitle.Text = "Students Admission Chart";
             string[] clrs = { "Navy", "Olive", "Brown", "Gray", "Green", "Blue", "Purple", "Beige", "Violet" };
-            for (int i = 1; i < avgData.Columns.Count; i++)
+            for (int i = 1; i < chartData.Columns.Count; i++)
             {
                 ColumnChart cc = new ColumnChart();
                 cc.MaxColumnWidth = 10;
                 cc.ShowLineMarkers = true;
                 cc.Fill.Color = Color.FromName(clrs[i % clrs.Length]);
                 cc.Shadow.Visible = true;
-                cc.Legend = avgData.Columns[i].ColumnName;
+                cc.Legend = chartData.Columns[i].ColumnName;
                 cc.DataXValueField = "TypesOfData";
-                cc.DataYValueField = avgData.Columns[i].ColumnName;
-                cc.DataSource = avgData.DefaultView;
+                cc.DataYValueField = chartData.Columns[i].ColumnName;
+                cc.DataSource = chartData.DefaultView;
                 cc.DataBind();
                 cc.DataLabels.Visible = true;
                 cc.DataLabels.Separator = ",";
                 cc.DataLabels.ShowValue = true;
                 cc.DataLabels.ShowXTitle = false;
                 cc.DataLabels.ShowLegend = true;
-                ChartAveragePricing.Charts.Add(cc);
+                chartAdmissions.Charts.Add(cc);
             }
             StringWriter sww = new StringWriter();
             HtmlTextWriter wt = new HtmlTextWriter(sww);
-            ChartAveragePricing.Padding = 15;
-            ChartAveragePricing.RedrawChart();
-            ChartAveragePricing.RenderControl(wt);
+            chartAdmissions.Padding = 15;
+            chartAdmissions.RedrawChart();
+            chartAdmissions.RenderControl(wt);
             #endregion
             sb.Append(wt.InnerWriter.ToString()+"<br />" + wwt.InnerWriter.ToString());
         }
