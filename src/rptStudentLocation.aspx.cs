@@ -19,7 +19,7 @@ public partial class Admissions_rptStudentLocation : System.Web.UI.Page
 
         if (!IsPostBack)
         {
-            // The onload hook is added only on the first GET, as on the detained-students page.
+            // The onload hook is added only on the first GET.
             HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
             if (body != null)
             {
@@ -139,9 +139,9 @@ public partial class Admissions_rptStudentLocation : System.Web.UI.Page
                                     }
                                     foreach (DataRow drVillage in Villages)
                                     {
-                                        // The column names here are in a different case from the
-                                        // others. DataTable.Select matches column names without
-                                        // regard to case, so the filter works the same.
+                                        // The location ids here are read as "locationId", in a
+                                        // different case from the others. A DataRow's indexer matches
+                                        // column names without regard to case, so the lookup works the same.
                                         arrStudents = dtStudents.Select("PAVillage=" + drVillage["LocationId"].ToString() + " AND PAMandal=" + drMandal["LocationId"].ToString() + " AND PADistrict=" + drDistrict["locationId"].ToString() + " AND PAState=" + drState["locationId"].ToString());
                                         if (arrStudents != null && arrStudents.Length > 0)
                                         {
@@ -397,8 +397,8 @@ public partial class Admissions_rptStudentLocation : System.Web.UI.Page
             sb.Append("<tr align='left' >");
             // Numbering starts at 1 on every call, so each group is numbered on its own.
             sb.Append("<td class='cellBorder' align='center'>" + sno.ToString() + "</td>");
-            // This reads "rollnumber", while the other page reads "rollno". The student table
-            // returned for this report must have this exact column, or indexing the row throws.
+            // The student table returned for this report must have a "rollnumber" column, or
+            // indexing the row throws.
             sb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(drStudent["rollnumber"].ToString()) + "</td>");
             sb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(drStudent["StudentName"].ToString()) + "</td>");
             sb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(drStudent["Gender"].ToString()) + " </td>");
