@@ -110,7 +110,7 @@ public partial class Admissions_rptstdtransfer : System.Web.UI.Page
                 strBuilder.Append("<td class='headcellBorder'>Date</td>");
                 strBuilder.Append("<td class='headcellBorder'>Remarks</td>");
                 int i = 1;
-                double top, bottom, per;
+                double totalMarks, marks, per;
                 foreach (DataRow dr in dtTransferStudents.Rows)
                 {
                     strBuilder.Append("<tr  align='left'>");
@@ -173,20 +173,20 @@ public partial class Admissions_rptstdtransfer : System.Web.UI.Page
 
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["PermanentAddress"].ToString()) + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["CorrespondenceAddress"].ToString()) + "</td>");
-                    // All three are reset before the SSC block, but the later blocks reset only
-                    // bottom and per, so top is carried over. For a row with 600 total and 480
-                    // obtained, per is 80.
-                    top = 0; bottom = 0; per = 0;
+                    // All three are reset before the SSC block; the Inter block resets nothing and
+                    // the later blocks reset only marks and per, so totalMarks is carried over. For
+                    // a row with 600 total and 480 obtained, per is 80.
+                    totalMarks = 0; marks = 0; per = 0;
                     if (dr["TTotalMarks"] != DBNull.Value)
                     {
-                        top = Convert.ToDouble(dr["TTotalMarks"]);
+                        totalMarks = Convert.ToDouble(dr["TTotalMarks"]);
                         if (dr["TObtained"] != DBNull.Value)
                         {
-                            bottom = Convert.ToDouble(dr["TObtained"]);
+                            marks = Convert.ToDouble(dr["TObtained"]);
                         }
                         // A zero total gives NaN, or infinity when some marks were obtained,
                         // rather than throwing, because this is double division.
-                        per = (bottom / top) * 100;
+                        per = (marks / totalMarks) * 100;
                     }
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["THTNo"].ToString()) + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["TBoard"].ToString()) + "</td>");
@@ -198,12 +198,12 @@ public partial class Admissions_rptstdtransfer : System.Web.UI.Page
                     // the Diploma and Graduation blocks print the computed value.
                     if (dr["ITotalMarks"] != DBNull.Value)
                     {
-                        top = Convert.ToDouble(dr["ITotalMarks"]);
+                        totalMarks = Convert.ToDouble(dr["ITotalMarks"]);
                         if (dr["IObtained"] != DBNull.Value)
                         {
-                            bottom = Convert.ToDouble(dr["IObtained"]);
+                            marks = Convert.ToDouble(dr["IObtained"]);
                         }
-                        per = (bottom / top) * 100;
+                        per = (marks / totalMarks) * 100;
                     }
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["IHTNo"].ToString()) + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["IBoard"].ToString()) + "</td>");
@@ -211,18 +211,18 @@ public partial class Admissions_rptstdtransfer : System.Web.UI.Page
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["Percentage2"].ToString()) + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["InterPerc"].ToString()) + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["IInstitution"].ToString()) + "</td>");
-                    // bottom and per are cleared so a missing Diploma total prints an empty
+                    // marks and per are cleared so a missing Diploma total prints an empty
                     // percentage instead of the Inter value; "#.00" formats 0 as ".00", and 75.5
                     // as "75.50".
-                    bottom = 0; per = 0;
+                    marks = 0; per = 0;
                     if (dr["DTotalMarks"] != DBNull.Value)
                     {
-                        top = Convert.ToDouble(dr["DTotalMarks"]);
+                        totalMarks = Convert.ToDouble(dr["DTotalMarks"]);
                         if (dr["DObtained"] != DBNull.Value)
                         {
-                            bottom = Convert.ToDouble(dr["DObtained"]);
+                            marks = Convert.ToDouble(dr["DObtained"]);
                         }
-                        per = (bottom / top) * 100;
+                        per = (marks / totalMarks) * 100;
                     }
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["DHTNo"].ToString()) + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["DBoard"].ToString()) + "</td>");
@@ -231,15 +231,15 @@ public partial class Admissions_rptstdtransfer : System.Web.UI.Page
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + per.ToString("#.00") + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["DInstitution"].ToString()) + "</td>");
                     // The same reset applies before the graduation marks, for the same reason.
-                    bottom = 0; per = 0;
+                    marks = 0; per = 0;
                     if (dr["GTotalMarks"] != DBNull.Value)
                     {
-                        top = Convert.ToDouble(dr["GTotalMarks"]);
+                        totalMarks = Convert.ToDouble(dr["GTotalMarks"]);
                         if (dr["GObtained"] != DBNull.Value)
                         {
-                            bottom = Convert.ToDouble(dr["GObtained"]);
+                            marks = Convert.ToDouble(dr["GObtained"]);
                         }
-                        per = (bottom / top) * 100;
+                        per = (marks / totalMarks) * 100;
                     }
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["GHTNo"].ToString()) + "</td>");
                     strBuilder.Append("<td class='datacellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["GBoard"].ToString()) + "</td>");
