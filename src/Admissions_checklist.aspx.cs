@@ -149,7 +149,7 @@ public partial class Admissions_checklist : System.Web.UI.Page
                     strBuilder.Append("</tr>");
                     General objG = new General();
                     int K = 1;
-                    bool AllowSave = false;
+                    bool isUpdate = false;
                     string fileName, filePath, presentstatus;
                     foreach (DataRow dr in objCertificates.Rows)
                     {
@@ -164,7 +164,7 @@ public partial class Admissions_checklist : System.Web.UI.Page
                         }
                         presentstatus = dr["presentstatus"].ToString().ToUpper();
                         // The row's name carries the stored type (O, Z, S or '-'); the banner
-                        // below says present status applies only to originals, and the client can
+                        // above says present status applies only to originals, and the client can
                         // read the type from here.
                         strBuilder.Append("<tr name='" + HttpUtility.HtmlEncode(dr["originalzerox"].ToString()) + "'>");
                         strBuilder.Append("<td ><input type='checkbox' onclick=\"OnClickRowCheckBox('tblCertificates',0,null)\" value='" + HttpUtility.HtmlEncode(dr["cid"].ToString()) + "' ");
@@ -207,12 +207,12 @@ public partial class Admissions_checklist : System.Web.UI.Page
                         // mode on.
                         if (presentstatus != "-")
                         {
-                            AllowSave = true;
+                            isUpdate = true;
                         }
                         K++;
                     }
                     strBuilder.Append("<tr>");
-                    strBuilder.Append("<td align='right' colspan='3'><input type='button' class='buttonStyle' value='" + (AllowSave ? "Update" : "Save") + "' onclick='_onSaveClick(this)' name='" + (AllowSave ? "U" : "I") + "'/></td>");
+                    strBuilder.Append("<td align='right' colspan='3'><input type='button' class='buttonStyle' value='" + (isUpdate ? "Update" : "Save") + "' onclick='_onSaveClick(this)' name='" + (isUpdate ? "U" : "I") + "'/></td>");
                     strBuilder.Append("<td colspan='3' align='left' nowrap='nowrap'>");
                     strBuilder.Append("<input type='button' value='Cancel' class='buttonStyle' onclick='_onCancelClick()'/>");
                     strBuilder.Append("</td>");

@@ -39,9 +39,9 @@ public partial class Admissions_rptstdchecklist : System.Web.UI.Page
         if (ds != null)
         {
             DataTable dt;
-            dt = (DataTable)ds.Tables[0];
+            dt = ds.Tables[0];
 
-            DataTable dtstudcertificates = (DataTable)ds.Tables[1];
+            DataTable dtstudcertificates = ds.Tables[1];
 
             strTable.Append("<center><div id='tblReport' style='background-color:White'>");
             strTable.Append("<table width='98%'  cellspacing='0' cellpadding='2' class='reportTable' >");
@@ -51,7 +51,7 @@ public partial class Admissions_rptstdchecklist : System.Web.UI.Page
 
             StringBuilder sb = new StringBuilder();
 
-            bool blnFlag = false;
+            bool blnStudentsFound = false;
             // Branch order and headings come from the caller's arrays, not from the data. Students
             // whose branch is missing from arrBranchId are never shown.
             for (int i = 0; i < arrBranchId.Length; i++)
@@ -61,7 +61,7 @@ public partial class Admissions_rptstdchecklist : System.Web.UI.Page
                 DataRow[] dr = dt.Select("BranchId=" + arrBranchId[i]);
                 if (dr.Length > 0)
                 {
-                    blnFlag = true;
+                    blnStudentsFound = true;
                     // Serial numbers restart at 1 under each branch heading.
                     int j = 1;
                     sb.Append("<tr align='left'  class='reportHeading2WithBackground'>");
@@ -123,7 +123,7 @@ public partial class Admissions_rptstdchecklist : System.Web.UI.Page
             
             // When no requested branch has students, the outer frame and buttons are still
             // returned with an empty inner table.
-            if(blnFlag)
+            if(blnStudentsFound)
             {
                 strTable.Append(sb.ToString());
             }
