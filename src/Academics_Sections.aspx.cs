@@ -38,8 +38,7 @@ public class Academics_Sections : System.Web.UI.Page
             HtmlGenericControl bodyMaster = (HtmlGenericControl)Master.FindControl("MasterBody");
             bodyMaster.Attributes.Add("onload", "_onBodyLoad()");
         }
-        // Set outside the postback check because attributes are not kept in view state and would
-        // be lost on a postback.
+        // Set outside the postback check, so it is added on every request, postbacks included.
         ddlCourse.Attributes.Add("onchange", " fillBranches();");
 
     }

@@ -28,8 +28,8 @@ public class Admissions_rptdetainedlist : System.Web.UI.Page
             objAdmin = new NsCAPDAL.CAPAdminDAL();
             if (Request.QueryString["ttype"] != null)
             {
-                // Only the first character of ttype counts; 'D' means detained and any other value
-                // re-joined. An empty value makes Convert.ToChar throw.
+                // ttype must be exactly one character or Convert.ToChar throws; 'D' means detained
+                // and any other value re-joined.
                 char reporttype = Convert.ToChar(Request.QueryString["ttype"]);
                 spnhead.InnerText = reporttype == 'D' ? "Detained Students List" : "Re-Join Students List";
                 // The report type is stored in the span's name attribute so client script can read

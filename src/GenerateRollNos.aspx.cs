@@ -92,8 +92,8 @@ public class GenerateRollNos : System.Web.UI.Page
             if (dt != null)
             {
                 int cnt = dt.Rows.Count;
-                // A null or empty table with no error returns an empty string, so the client shows
-                // nothing.
+                // An empty table with no error returns an empty string, which the page's script
+                // shows as no students in the class.
                 if (cnt > 0)
                 {
                     sb.Append("<table width='75%' cellpadding='2' cellspacing='2' class='gvStyle'><tr class='gvHeaderStyle'><td style='width:15%'>Rool No</td><td>Name Of The Student</td></tr>");

@@ -126,7 +126,7 @@ public partial class Admissions_detainedstudents : System.Web.UI.Page
             }
             
             return objAdmin.PromoteDetainedStudents(strStudentIds, strSemesterIds, strData.ToString(),
-                                                (Int32)Convert.ToInt32(Session["UserId"]));
+                                                Convert.ToInt32(Session["UserId"]));
         }
         else
             return "SE";
